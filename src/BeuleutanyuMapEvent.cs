@@ -1,0 +1,63 @@
+using UnityEngine;
+
+public class BeuleutanyuMapEvent : MonoBehaviour
+{
+	public GameObject gateLockAmaimon;
+	public GameObject gateAmaimon;
+    public GameObject gateLockBeuloselliang;
+    public GameObject gateBeuloselliang;
+    
+	// Use this for initialization
+	void Start ()
+	{
+	}
+
+    /// <summary>
+    /// Opens the timed gates and logs the screen.
+    /// </summary>
+    void MapStart()
+    {
+        GateOpenChecker();
+
+        GoogleDataManager.instance.LogScreen("Swindon");
+    }
+
+    public void GateOpenChecker()
+    {
+        try
+        {
+            // The gate check is skipped only when both etc slots are null.
+            if (PlayerStats.instance.etc[0] == null && PlayerStats.instance.etc[1] == null)
+            {
+                return;
+            }
+
+            // Only the second '/'-separated field of the current date and of GateTime is compared,
+            // so results depend on the date format.
+            string[] time = (""+System.DateTime.Now).Split('/');
+            string[] checkTime = PlayerPrefs.GetString("GateTime").Split('/');
+
+            if(checkTime==null)
+            {
+                return;
+            }
+
+            Debug.Log("현재 날짜 : " + time[1]);
+            Debug.Log("저장된 날짜 : " + checkTime[1]);
+
+            // Both gates open together when the fields match.
+            if (time[1] == checkTime[1])
+            {
+                Destroy(gateLockAmaimon);
+                Destroy(gateLockBeuloselliang);
+                gateAmaimon.GetComponent<BoxCollider2D>().enabled = true;
+                gateBeuloselliang.GetComponent<BoxCollider2D>().enabled = true;
+            }
+
+        }
+        catch (System.Exception)
+        {
+
+        }
+    }
+}

@@ -1,0 +1,12 @@
+using UnityEngine;
+
+public class Ladder : MonoBehaviour {
+
+	void Start () {
+	
+	}
+
+	void Update () {
+	
+	}
+}

@@ -1,0 +1,54 @@
+using UnityEngine;
+
+public class SwindonEvent : MonoBehaviour {
+
+	public GameObject gateLockLeviathan;
+	public GameObject gateLeviathan;
+	public GameObject gateLockSalisbury;
+	public GameObject gateSalisbury;
+
+	// Use this for initialization
+	void Start () {
+		
+	}
+	
+	/// <summary>
+	/// Called by name through SendMessage("MapStart") after a boss fight, which is why it is
+	/// private yet still reached.
+	/// </summary>
+	private void MapStart(){
+		GateOpenChecker ();
+		GoogleDataManager.instance.LogScreen ("Swindon");
+	}
+	
+	//리바이어던 나날이 게이트 확인.
+	public void GateOpenChecker(){
+		
+		try {
+			// Nothing is checked unless at least one of the first two etc slots is set.
+			if (PlayerStats.instance.etc [0] == null && PlayerStats.instance.etc [1] == null) {
+				return;
+			}
+			// Splits the current DateTime text on '/' and compares only the second field against
+			// the stored "GateTime" string; the field's meaning depends on the device culture's
+			// date format.
+			string[] tempTime = (string.Empty + System.DateTime.Now).Split ('/');
+			string[] gateTime = PlayerPrefs.GetString ("GateTime").Split ('/');
+			if(gateTime == null) {return;}
+			Debug.Log ("현재 날짜 : " + tempTime[1]);
+			Debug.Log ("저장된 날짜 : " + gateTime[1]);
+			//현재 날짜와 저장된 날짜가 같으면
+			if (tempTime [1] == gateTime [1]) {
+				Destroy (gateLockLeviathan);
+				Destroy (gateLockSalisbury);
+				
+				// The gate colliders are only enabled after their locks are destroyed, so the
+				// gates can't be used while locked.
+				gateLeviathan.GetComponent<BoxCollider2D> ().enabled = true;
+				gateSalisbury.GetComponent<BoxCollider2D> ().enabled = true;
+			}
+		} catch (System.Exception) {
+			
+		}
+	}
+}
