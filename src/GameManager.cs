@@ -1,10 +1,6 @@
 using UnityEngine;
-using VoxelBusters.AssetStoreProductUtility.Demo;
 using GoogleMobileAds.Api;
 using System.Collections;
-using Holoville.HOTween;
-using Holoville.HOTween.Core;
-using Holoville.HOTween.Plugins;
 
 public class GameManager : MonoBehaviour {
 

@@ -262,7 +262,7 @@ public class SaveManager : MonoBehaviour
                 Debug.Log("로딩에 실패 하였습니다. 저장된 데이터가 존재하지 않습니다.");
                 Debug.Log("다음 퀵 세이브 데이터는 초기화된 데이터로 준비 됩니다.");
                 DataSetupFirst();
-                load_Massage.SendMessage("NewGame", SendMessageOptions.DontRequireReceiver);
+                load_Massage.SendMessage("StartNewGame", SendMessageOptions.DontRequireReceiver);
                 return;
             }
 

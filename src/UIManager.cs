@@ -243,8 +243,8 @@ public class UIManager : MonoBehaviour
 
         But_Setup_Attack();
 
-        expGauge.maxValue = PlayerStats.instance.MaxExp;
-        expGauge.value = PlayerStats.instance.Exp;
+        expGauge.maxValue = (float)PlayerStats.instance.MaxExp;
+        expGauge.value = (float)PlayerStats.instance.Exp;
 
         Debug.Log("UISetup 완료");
     }
@@ -296,7 +296,7 @@ public class UIManager : MonoBehaviour
         {
             healthGauge.value = ps.Health;
 
-            expGauge.value = PlayerStats.instance.Exp;
+            expGauge.value = (float)PlayerStats.instance.Exp;
         }
 
         // The shield gauge is synced every frame because the shield can be equipped or broken

@@ -1,0 +1,88 @@
+// The host: plays the part of Unity's player. It registers the scene builders, builds the first
+// scene, runs the frame loop and reads commands, one a line, from standard input.
+using System;
+using System.IO;
+using System.Linq;
+using UnityEngine;
+using UnityEngine.UI;
+
+public static class Program
+{
+	public static void Main()
+	{
+		string data = Environment.GetEnvironmentVariable("GAME_DATA")
+			?? Path.Combine(Environment.GetFolderPath(Environment.SpecialFolder.LocalApplicationData), "rpg-host");
+		string lang = Environment.GetEnvironmentVariable("LC_ALL") ?? Environment.GetEnvironmentVariable("LANG") ?? "";
+		Start(data, lang.StartsWith("ko") ? SystemLanguage.Korean : SystemLanguage.English);
+		Engine.Run(1f);
+		string line;
+		while ((line = Console.ReadLine()) != null)
+			if (!Execute(line)) break;
+	}
+
+	/// Resets the engine, registers the scenes and builds the first one.
+	public static void Start(string dataPath, SystemLanguage language)
+	{
+		Engine.Reset(dataPath);
+		Application.systemLanguage = language;
+		Scenes.Register();
+		Engine.LoadScene(Scenes.First);
+	}
+
+	/// Runs one command; false on quit.
+	public static bool Execute(string line)
+	{
+		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
+		if (w.Length == 0 || w[0].StartsWith("#")) return true;
+		GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
+		if (w.Length > 1 && go == null && w[0] != "wait" && w[0] != "finger" && w[0] != "key")
+		{
+			Console.WriteLine("no active object " + w[1]);
+			return true;
+		}
+		switch (w[0])
+		{
+			case "tap":
+				if (w.Length > 3) go.SendMessage(w[2], string.Join(" ", w.Skip(3)));
+				else go.SendMessage(w[2]);
+				break;
+			case "touch":
+			case "untouch":
+				GameObject other = GameObject.Find(w[2]);
+				if (other == null) { Console.WriteLine("no active object " + w[2]); return true; }
+				Engine.Contact(go, other, w[0] == "touch");
+				break;
+			case "finger": Input.SetFinger(float.Parse(w[1]), float.Parse(w[2])); break;
+			case "lift": Input.Lift(); break;
+			case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1])); break;
+			case "move": go.transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), go.transform.position.z); break;
+			case "wait": Engine.Run(float.Parse(w[1])); return true;
+			case "show": Console.WriteLine(Show(go)); break;
+			case "quit": return false;
+			default: Console.WriteLine("commands: tap, touch, untouch, finger, lift, key, move, wait, show, quit"); return true;
+		}
+		Engine.Step();
+		return true;
+	}
+
+	/// An object's state and the values of its UI parts and those of its children.
+	public static string Show(GameObject go)
+	{
+		string s = go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position;
+		foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
+		{
+			string v = Value(t.gameObject);
+			if (v != null) s += "\n  " + t.name + ": " + v;
+		}
+		return s;
+	}
+
+	static string Value(GameObject g)
+	{
+		if (g.GetComponent<Text>() != null) return g.GetComponent<Text>().text;
+		if (g.GetComponent<Slider>() != null) { Slider s = g.GetComponent<Slider>(); return s.value + " / " + s.maxValue; }
+		if (g.GetComponent<Toggle>() != null) return g.GetComponent<Toggle>().isOn ? "on" : "off";
+		if (g.GetComponent<Image>() != null) { Sprite sp = g.GetComponent<Image>().sprite; return sp == null ? null : "[" + sp.name + "]"; }
+		return null;
+	}
+}
