@@ -13,11 +13,17 @@ public static partial class Scenes
 		Engine.Scene(First, Loading);
 		Engine.Scene("Main", MainMenu);
 		Engine.Scene("IntroAni", Intro);
-		RegisterMaps?.Invoke();
+		RegisterVillages();
+		RegisterFields();
+		RegisterBosses();
+		RegisterDungeons();
 	}
 
-	/// Map scenes (villages, fields, bosses, dungeons) register here from their own files.
-	static Action RegisterMaps;
+	// Map scenes register from their own files.
+	static partial void RegisterVillages();
+	static partial void RegisterFields();
+	static partial void RegisterBosses();
+	static partial void RegisterDungeons();
 
 	// ---- helpers ----
 	public static GameObject Obj(string name, Transform parent = null, float x = 0, float y = 0)

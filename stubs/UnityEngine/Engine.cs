@@ -286,7 +286,7 @@ namespace UnityEngine
 
 		static void DestroyComponent(Component c)
 		{
-			if (c.destroyed) return;
+			if (c.destroyed || c.gameObject == null) return;
 			if (c is MonoBehaviour mb && mb.awoken)
 			{
 				if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable", false, null);
@@ -333,7 +333,7 @@ namespace UnityEngine
 				foreach (FieldInfo f in t.GetFields(BindingFlags.Instance | BindingFlags.Public | BindingFlags.NonPublic | BindingFlags.DeclaredOnly))
 				{
 					bool engineType = t.Assembly == typeof(Engine).Assembly;
-					if (!engineType && (f.IsNotSerialized || !(f.IsPublic || f.IsDefined(typeof(SerializeField))))) continue;
+					if (!engineType && (f.Attributes.HasFlag(FieldAttributes.NotSerialized) || !(f.IsPublic || f.IsDefined(typeof(SerializeField))))) continue;
 					f.SetValue(to, Remap(f.GetValue(from), map));
 				}
 		}
@@ -343,6 +343,7 @@ namespace UnityEngine
 			if (value is Object o) return o != null && map.TryGetValue(o, out Object m) ? m : value;
 			if (value is Array a)
 			{
+				if (a.Rank > 1) return a.Clone();
 				Array copy = (Array)a.Clone();
 				for (int i = 0; i < a.Length; i++) copy.SetValue(Remap(a.GetValue(i), map), i);
 				return copy;

@@ -19,6 +19,13 @@ public abstract class GameTest : IDisposable
 		Engine.Run(1f);
 	}
 
+	/// A new game, through the intro, into Bellpunteu.
+	protected void NewGame()
+	{
+		Boot();
+		Do("tap MainManager NewGamePopupMenu", "tap Ani ShowIntro", "wait 0.1", "tap IntroAni NextScene", "wait 3");
+	}
+
 	protected static void Do(params string[] lines)
 	{
 		foreach (string line in lines) Program.Execute(line);

@@ -1,0 +1,84 @@
+// The villages Bellpunteu, Swindon and Beuleutanyu: map event, gates and spawn points, shop doors and NPCs.
+using UnityEngine;
+using UnityEngine.Audio;
+
+public static partial class Scenes
+{
+	static partial void RegisterVillages()
+	{
+		Engine.Scene("Bellpunteu", Bellpunteu);
+		Engine.Scene("Valonia", Bellpunteu);
+		Engine.Scene("Swindon", Swindon);
+		Engine.Scene("Beuleutanyu", Beuleutanyu);
+	}
+
+	static void Bellpunteu()
+	{
+		MapManager map = Map("Bellpunteu", true);
+		BellpunteuEvent e = MapEvent<BellpunteuEvent>(map);
+		Gate valonia = Gate("Valonia", 0, 0);
+		valonia.GetComponent<BoxCollider2D>().enabled = false;
+		Gate dyurak = Gate("Dyurak", 40, 0);
+		dyurak.GetComponent<BoxCollider2D>().enabled = false;
+		e.gateDyurak = dyurak.gameObject;
+		e.gateLock = Gate("Gate_Dyurak", 38, 0, "Gate", dyurak).gameObject;
+		Village(2);
+
+		GameObject story = Obj("EventObject");
+		VivianFirst vivian = Obj<VivianFirst>("Vivian", story.transform, 4, 0);
+		vivian.gameObject.AddComponent<AudioSource>();
+		vivian.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+		vivian.dialogKey = new[] { "Vivian_1", "Vivian_2", "Vivian_3" };
+		vivian.shot1 = new AudioMixerSnapshot { name = "Vivian" };
+		vivian.shot2 = new AudioMixerSnapshot { name = "Village" };
+		BellpunteuEventGuard guard = Obj<BellpunteuEventGuard>("Event_NPC_Guard", story.transform, 36, 0);
+		guard.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+		guard.gameObject.AddComponent<Animator>();
+		guard.dialogKey = new[] { "NPC_Guard_1", "NPC_Guard_2" };
+		Obj<EventMessage>("EventMessage_Jump", null, 2, 0).key = "Event_Tip_1";
+	}
+
+	static void Swindon()
+	{
+		MapManager map = Map("Swindon", true);
+		SwindonEvent e = MapEvent<SwindonEvent>(map);
+		Gate leviathan = Gate("Leviathan", -40, 0), salisbury = Gate("Salisbury", 40, 0);
+		e.gateLeviathan = leviathan.gameObject;
+		e.gateSalisbury = salisbury.gameObject;
+		e.gateLockLeviathan = Gate("Gate_Leveathan", -38, 0, "Gate", leviathan).gameObject;
+		e.gateLockSalisbury = Gate("Gate_Salisbury", 38, 0, "Gate", salisbury).gameObject;
+		Village(0);
+	}
+
+	static void Beuleutanyu()
+	{
+		MapManager map = Map("Beuleutanyu", true);
+		BeuleutanyuMapEvent e = MapEvent<BeuleutanyuMapEvent>(map);
+		Gate amaimon = Gate("Amaimon", -40, 0), beuloselliang = Gate("Beuloselliang", 40, 0);
+		e.gateAmaimon = amaimon.gameObject;
+		e.gateBeuloselliang = beuloselliang.gameObject;
+		e.gateLockAmaimon = Gate("Gate_Amaimon", -38, 0, "Gate", amaimon).gameObject;
+		e.gateLockBeuloselliang = Gate("Gate_Beuloselliang", 38, 0, "Gate", beuloselliang).gameObject;
+		Village(0);
+	}
+
+	/// The shop doors, the quest board, the quest giver and a villager, from x onwards.
+	static void Village(float x)
+	{
+		string[] shops = { "ToolShop", "ItemShop", "Bank", "Inn", "Augur", "Cathedral" };
+		for (int i = 0; i < shops.Length; i++) Gate(shops[i], x + 6 + 3 * i, 0, "Shop");
+		Npc("QuestBoard", x + 26, "QuestBoard");
+		Npc("QuestNPC", x + 28, "QuestNPC");
+		Npc("Villager", x + 30, "NPC_Villager_1", "NPC_Villager_2", "NPC_Villager_3");
+	}
+
+	static NPC Npc(string name, float x, params string[] dialogKey)
+	{
+		NPC npc = Obj<NPC>(name, null, x, 0);
+		npc.gameObject.AddComponent<Animator>();
+		npc.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
+		npc.dialogKey = dialogKey;
+		npc.dontMove = true;
+		return npc;
+	}
+}
