@@ -58,11 +58,19 @@ public static class Program
 			case "move": go.transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), go.transform.position.z); break;
 			case "wait": Engine.Run(float.Parse(w[1])); return true;
 			case "show": Console.WriteLine(Show(go)); break;
+			case "set": Set(go, string.Join(" ", w.Skip(2))); break;
 			case "quit": return false;
-			default: Console.WriteLine("commands: tap, touch, untouch, finger, lift, key, move, wait, show, quit"); return true;
+			default: Console.WriteLine("commands: tap, touch, untouch, finger, lift, key, move, wait, show, set, quit"); return true;
 		}
 		Engine.Step();
 		return true;
+	}
+
+	/// What a finger does to a UI part: drags a slider to a value, or types text into a field.
+	static void Set(GameObject go, string value)
+	{
+		if (go.GetComponent<Slider>() != null) go.GetComponent<Slider>().value = float.Parse(value, System.Globalization.CultureInfo.InvariantCulture);
+		else if (go.GetComponent<Text>() != null) go.GetComponent<Text>().text = value;
 	}
 
 	/// An object's state and the values of its UI parts and those of its children.

@@ -30,6 +30,8 @@ public static partial class Scenes
 		Items();
 		MonsterManager monsters = Obj<MonsterManager>("MonsterManager");
 		monsters.hitColor = Color.red;
+		foreach (System.Reflection.FieldInfo f in typeof(MonsterManager).GetFields()) if (f.FieldType == typeof(AudioClip)) f.SetValue(monsters, Clip(f.Name));
+		monsters.dieParticle = Obj<ParticleSystem>("DieParticle");
 		map.playerSet = PlayerSet();
 		return map;
 	}
@@ -88,10 +90,13 @@ public static partial class Scenes
 			item.layer = LayerMask.NameToLayer("Item");
 			db.fieldItemObject[i] = item;
 		}
-		db.magicObject = new GameObject[3];
+		db.magicObject = new[] { WaterMagicPrefab(), AmaimonMagicPrefab(), JebulCutterPrefab() };
 		db.townPortalEffect = Prefab("TownPortal", "Untagged", typeof(Animator), typeof(TownPortal));
 		go.AddComponent<CoinManager>().coin = Prefab("Coin", "Coin", typeof(Coin), typeof(Animator), typeof(SpriteRenderer), typeof(CircleCollider2D), typeof(Rigidbody2D));
-		go.AddComponent<MissileManager>();
+		MissileManager missiles = go.AddComponent<MissileManager>();
+		missiles.missile = MissilePrefab();
+		missiles.acidMissile = AcidMissilePrefab();
+		missiles.arrow = ArrowPrefab();
 	}
 
 	// ---- the shared prefab ----
@@ -160,6 +165,7 @@ public static partial class Scenes
 		shield.AddComponent<Shield>();
 		GameObject culling = Obj("PlayerCullingArea", p);
 		culling.tag = "Player_Culling";
+		culling.layer = LayerMask.NameToLayer("Ignore Raycast");
 		BoxCollider2D box = culling.AddComponent<BoxCollider2D>();
 		box.isTrigger = true;
 		box.size = new Vector2(15, 12);
@@ -254,10 +260,14 @@ public static partial class Scenes
 		Label("Magic_Text_ToolTip", magic, "textNull");
 
 		Transform shop = Obj("Menu_Shop", p).transform;
+		Obj<CashSlot>("CashSlot_CrossShock", shop).gameObject.AddComponent<Button>();
 		Label("Shop_Text_ToolTip", shop, "textNull");
+		foreach (string c in new[] { "Diamond_10", "Diamond_62", "Diamond_140", "Diamond_320", "Diamond_700", "Diamond_1600", "Diamond_3500",
+			"Gold_1000", "Gold_5000", "Gold_10000", "Gold_50000", "Mithril_10", "Mithril_30", "SagesPotion" }) Obj<CashSlot>("CashSlot_" + c, shop).gameObject.AddComponent<Button>();
 		Transform cross = Obj("Menu_CrossShock", p).transform;
-		Label("CrossShock_WaitingText", cross, "textNull");
+		menu.csText = Label("CrossShock_WaitingText", cross, "GetDataFromWeb");
 		Obj("CrossShock_Contant", cross);
+		menu.crossSlot = CrossShock(canvas);
 
 		Transform artifact = Obj("Menu_Artifact", p).transform;
 		Transform artifacts = Obj("Artifact_Contant", artifact).transform;
@@ -334,6 +344,7 @@ public static partial class Scenes
 		qm.select_info = Label("Select_Info", panel.transform, "textNull");
 		qm.selectInfoDialog = Label("SelectInfoDialog", panel.transform, "textNull");
 		qm.showQuestAskwindow = Obj("QuestAskWindow", panel.transform);
+		qm.showQuestAskwindow.SetActive(false);
 		return panel;
 	}
 
@@ -343,5 +354,6 @@ public static partial class Scenes
 		pack.eventButSet = Obj("EventButSet", canvas.transform);
 		pack.eventTimer = Text("EventTimer", pack.eventButSet.transform);
 		pack.eventPackWindow = Obj("EventPackWindow", canvas.transform);
+		pack.eventPackWindow.SetActive(false);
 	}
 }

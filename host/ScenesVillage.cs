@@ -23,6 +23,7 @@ public static partial class Scenes
 		e.gateDyurak = dyurak.gameObject;
 		e.gateLock = Gate("Gate_Dyurak", 38, 0, "Gate", dyurak).gameObject;
 		Village(2);
+		DungeonEntrance(-20);
 
 		GameObject story = Obj("EventObject");
 		VivianFirst vivian = Obj<VivianFirst>("Vivian", story.transform, 4, 0);
@@ -35,7 +36,9 @@ public static partial class Scenes
 		guard.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 		guard.gameObject.AddComponent<Animator>();
 		guard.dialogKey = new[] { "NPC_Guard_1", "NPC_Guard_2" };
-		Obj<EventMessage>("EventMessage_Jump", null, 2, 0).key = "Event_Tip_1";
+		EventMessage tip = Obj<EventMessage>("EventMessage_Jump", null, 2, 0);
+		tip.key = "Event_Tip_1";
+		tip.gameObject.AddComponent<BoxCollider2D>().isTrigger = true;
 	}
 
 	static void Swindon()

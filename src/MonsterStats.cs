@@ -17,6 +17,7 @@ public class MonsterStats : MonoBehaviour {
 	public int coin;
 	// A divisor: the monster moves 1/moveSpeed units per second, so a larger value is slower.
 	public float moveSpeed;
-	// Local x of the probe that looks for the player, the melee or shooting distance.
+	// Local x of the probe that looks for the player: the melee or shooting distance, negative
+	// because a monster's front is its local -x.
 	public float attackReach;
 }

@@ -402,7 +402,7 @@ public class SaveManager : MonoBehaviour
 
     public void LoadQuestInfo()
     {
-        PlayerStats.instance.quest_Number = PlayerPrefs.GetInt("quest_Number");
+        PlayerStats.instance.quest_Number = PlayerPrefs.GetInt("quest_Number", -1);
         PlayerStats.instance.quest_MonsterName = PlayerPrefs.GetString("quest_MonsterName");
         PlayerStats.instance.quest_Count = PlayerPrefs.GetInt("quest_Count");
         PlayerStats.instance.quest_MaxCount = PlayerPrefs.GetInt("quest_MaxCount");

@@ -48,11 +48,11 @@ public class WaterMagic : MonoBehaviour
     {
         if (coll.gameObject.tag == "Monster")
         {
-            // A monster without a body is sent "Dowork" and given a non-rotating Rigidbody2D, so
+            // A monster without a body is sent "DoWork" and given a non-rotating Rigidbody2D, so
             // later hits go straight to damage.
             if (coll.gameObject.GetComponent<Rigidbody2D>() == null) {
                 Debug.Log("Rig : " + coll.gameObject.GetComponent<Rigidbody2D>());
-                coll.gameObject.SendMessage("Dowork", SendMessageOptions.DontRequireReceiver);
+                coll.gameObject.SendMessage("DoWork", SendMessageOptions.DontRequireReceiver);
                 coll.gameObject.AddComponent<Rigidbody2D>();
 				coll.gameObject.GetComponent<Rigidbody2D> ().freezeRotation = true;
             } else {

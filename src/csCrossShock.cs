@@ -21,8 +21,8 @@ public class csCrossShock : MonoBehaviour
 	private string WebResult = string.Empty;
 
 	#region -Base URL-
-	private string BaseIconUrl = "http://adserver.example/Icon";
-	private string BaseUrl = "http://adserver.example:9696/Client/";
+	public string BaseIconUrl = "http://adserver.example/Icon";
+	public string BaseUrl = "http://adserver.example:9696/Client/";
 	#endregion
 
 	public List<adItem> AdList = new List<adItem>();

@@ -36,6 +36,9 @@ namespace UnityEngine
 		public Sprite(string name) { this.name = name; }
 		public static Sprite Create(Texture2D texture, Rect rect, Vector2 pivot)
 		{
+			if (texture == null) return null;
+			if (rect.x + rect.width > texture.width || rect.y + rect.height > texture.height)
+				throw new ArgumentException("Could not create sprite (" + rect.x + ", " + rect.y + ", " + rect.width + ", " + rect.height + ") from a " + texture.width + "x" + texture.height + " texture.");
 			return new Sprite { texture = texture, rect = rect, name = texture == null ? "" : texture.name };
 		}
 	}

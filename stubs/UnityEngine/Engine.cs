@@ -170,7 +170,7 @@ namespace UnityEngine
 		internal static bool Call(MonoBehaviour mb, string name, bool hasValue, object value)
 		{
 			if (mb.destroyed) return false;
-			if ((name == "Update" || name == "FixedUpdate" || name == "LateUpdate") && !mb.started) return false;
+			if ((name == "Update" || name == "FixedUpdate" || name == "LateUpdate") && (!mb.started || !mb.isActiveAndEnabled)) return false;
 			MethodInfo m = FindMethod(mb.GetType(), name, hasValue);
 			if (m == null && hasValue) m = FindMethod(mb.GetType(), name, false);
 			if (m == null) return false;
@@ -360,11 +360,18 @@ namespace UnityEngine
 		/// A contact between two objects, sent to both; it stays (Stay messages) until ended.
 		public static void Contact(GameObject a, GameObject b, bool begin)
 		{
-			Collider2D ca = a.GetComponent<Collider2D>(), cb = b.GetComponent<Collider2D>();
+			Collider2D ca = ColliderOf(a), cb = ColliderOf(b);
 			bool trigger = (ca != null && ca.isTrigger) || (cb != null && cb.isTrigger);
 			contacts.RemoveAll(c => (c.a == a && c.b == b) || (c.a == b && c.b == a));
 			if (begin) contacts.Add((a, b, trigger));
 			Deliver(a, b, trigger, begin ? "Enter" : "Exit");
+		}
+
+		/// An object's collider; a body (Rigidbody2D) with its colliders on its children touches with them.
+		static Collider2D ColliderOf(GameObject go)
+		{
+			Collider2D c = go.GetComponent<Collider2D>();
+			return c == null && go.GetComponent<Rigidbody2D>() != null ? go.GetComponentInChildren<Collider2D>() : c;
 		}
 
 		static void Deliver(GameObject a, GameObject b, bool trigger, string phase)
@@ -377,7 +384,7 @@ namespace UnityEngine
 		static void Send(GameObject to, GameObject other, bool trigger, string phase)
 		{
 			if (to == null || other == null || !to.activeInHierarchy) return;
-			object arg = trigger ? (object)other.GetComponent<Collider2D>() : new Collision2D(other);
+			object arg = trigger ? (object)ColliderOf(other) : new Collision2D(other);
 			if (trigger && arg == null) return;
 			foreach (Component c in to.components.ToList())
 				if (c is MonoBehaviour mb && mb.awoken && !mb.destroyed)
