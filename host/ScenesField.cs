@@ -19,7 +19,7 @@ public static partial class Scenes
 	{
 		MapManager map = Map("Dyurak", false);
 		DyurakMapEvent e = MapEvent<DyurakMapEvent>(map);
-		Field(e.gameObject, "Bellpunteu", "Leviathan", 48);
+		Field("Bellpunteu", "Leviathan");
 		e.bellpunteuGata = GameObject.Find("Bellpunteu");
 		e.leviathanGate = GameObject.Find("Leviathan");
 		e.leviathanDoorLock = GameObject.Find("LeviathanLock");
@@ -40,7 +40,8 @@ public static partial class Scenes
 			WaterTile(26 + 2 * i, Feet + 2.5f, water.waterTop_1);
 			WaterTile(26 + 2 * i, Feet + 1.5f, water.waterMid_1);
 		}
-		Walker<Snail>("Snail", 8, 12, 4, 0, 2, 3, 4, -2.5f).GetComponent<Snail>().point = Obj("Point", GameObject.Find("Snail").transform, -0.4f, 0.4f).transform;
+		MonsterBehavior snail = Walker<Snail>("Snail", 8, 12, 4, 0, 2, 3, 4, -2.5f);
+		snail.GetComponent<Snail>().point = Obj("Point", snail.transform, -0.4f, 0.4f).transform;
 		Walker<Frog>("Frog", 12, 10, 5, 0, 2, 3, 2, -1);
 		Walker<Turtle>("Turtle", 16, 20, 6, 3, 3, 5, 5, -0.8f);
 		Thorn(20);
@@ -53,7 +54,7 @@ public static partial class Scenes
 	{
 		MapManager map = Map("Salisbury", false);
 		SalisburyMapEvent e = MapEvent<SalisburyMapEvent>(map);
-		Field(e.gameObject, "Swindon", "Amaimon", 40);
+		Field("Swindon", "Amaimon");
 		e.SwindonGata = GameObject.Find("Swindon");
 		e.amaimonGate = GameObject.Find("Amaimon");
 		e.amaimonDoorLock = GameObject.Find("AmaimonLock");
@@ -69,14 +70,15 @@ public static partial class Scenes
 	{
 		MapManager map = Map("Beuloselliang", false);
 		BeuloselliangMapEvent e = MapEvent<BeuloselliangMapEvent>(map);
-		Field(e.gameObject, "Beuleutanyu", "Beljebubeu", 48);
+		Field("Beuleutanyu", "Beljebubeu");
 		e.BeuloselliangGata = GameObject.Find("Beuleutanyu");
 		e.beljebubeuGate = GameObject.Find("Beljebubeu");
 		e.beljebubeuDoorLock = GameObject.Find("BeljebubeuLock");
 		e.keybox = GameObject.Find("KeyBox");
 		e.crystal = GameObject.Find("Crystal");
 		Walker<Goblin>("Goblin_Knife", 6, 90, 20, 8, 14, 20, 3, -0.8f);
-		Walker<Goblin_Bow>("Goblin_Bow", 10, 70, 18, 6, 14, 20, 3, -4).GetComponent<Goblin_Bow>().arrowPoint = Obj("ArrowPoint", GameObject.Find("Goblin_Bow").transform, -0.5f, 0.4f).transform;
+		MonsterBehavior bow = Walker<Goblin_Bow>("Goblin_Bow", 10, 70, 18, 6, 14, 20, 3, -4);
+		bow.GetComponent<Goblin_Bow>().arrowPoint = Obj("ArrowPoint", bow.transform, -0.5f, 0.4f).transform;
 		Walker<Ent>("Ent", 14, 150, 26, 10, 20, 30, 5, -1);
 		FieldMonster<Bee>("Bee", 18, Feet, "NoAniMonster", 60, 18, 5, 12, 15, 2, -0.8f);
 		FlowerStem(22);
@@ -85,29 +87,32 @@ public static partial class Scenes
 
 	/// What every field holds, left to right: the ground, the gate back (x 0, the spawn point coming
 	/// from there) with a ladder and a one-way platform, two chests, the key box, the crystal, the
-	/// door lock and the boss gate (both at bossX), a thorn pit edge and the map's lower bound.
+	/// door lock and the boss gate (x 46, 48), and the map's lower bound.
 	/// Monsters stand between x 5 and 37. The ground runs on to x 80: x 55 to 75 is kept clear for
 	/// a dungeon entrance.
-	static void Field(GameObject mapEvent, string back, string boss, float bossX)
+	static void Field(string back, string boss)
 	{
 		Ground("Ground", -10, 80, Feet);
 		Gate(back, 0, 0).GetComponent<BoxCollider2D>().enabled = false;
 		GameObject ladder = Obj("Ladder", null, 4, 1.5f);
 		ladder.tag = "Ladder";
-		ladder.AddComponent<BoxCollider2D>().isTrigger = true;
-		ladder.GetComponent<BoxCollider2D>().size = new Vector2(0.5f, 4);
+		BoxCollider2D rungs = ladder.AddComponent<BoxCollider2D>();
+		rungs.isTrigger = true;
+		rungs.size = new Vector2(0.5f, 4);
 		ladder.AddComponent<Ladder>();
 		Ground("Platform", 3, 6, 3.5f).AddComponent<PlatformEffector2D>();
 		for (int i = 0; i < 2; i++) Chest("Chest", 38 + 2 * i, true);
-		Chest("KeyBox", 42, false).makeItem = Prefab("YellowKey", "Event", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer));
+		GameObject key = Prefab("YellowKey", "Event", typeof(Rigidbody2D), typeof(BoxCollider2D), typeof(SpriteRenderer));
+		key.layer = LayerMask.NameToLayer("Item");
+		Chest("KeyBox", 42, false).makeItem = key;
 		GameObject crystal = Obj("Crystal", null, 44, 0);
 		crystal.tag = "Event";
 		crystal.layer = LayerMask.NameToLayer("Item");
 		crystal.AddComponent<SpriteRenderer>();
 		crystal.AddComponent<BoxCollider2D>();
 		crystal.AddComponent<Rigidbody2D>();
-		Gate(boss + "Lock", bossX - 2, 0).gameObject.AddComponent<LeviathanLock>();
-		Gate(boss, bossX, 0).GetComponent<BoxCollider2D>().enabled = false;
+		Gate(boss + "Lock", 46, 0).gameObject.AddComponent<LeviathanLock>();
+		Gate(boss, 48, 0).GetComponent<BoxCollider2D>().enabled = false;
 		GameObject fall = Obj("MapOut", null, 35, -12);
 		fall.tag = "Map_Out";
 		fall.AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
