@@ -12,7 +12,7 @@ public static partial class Scenes
 	static GameObject CrossShock(Transform canvas)
 	{
 		csCrossShock cs = Obj<csCrossShock>("CrossShock", canvas);
-		cs.AppKey = "root.loniasaga";
+		cs.AppKey = "com.example.rpg";
 		cs.BaseUrl = AdServer + "/Client/";
 		cs.BaseIconUrl = AdServer + "/Icon";
 		CrossShockSlot slot = Obj<CrossShockSlot>("CrossShockSlot");

@@ -61,8 +61,8 @@ public class CrossShockTests : GameTest, IDisposable
 		OpenShop();
 		OpenList();
 		Assert.True(File.Exists(Path.Combine(data, "hero_run.png")) && File.Exists(Path.Combine(data, "farm.png")));
-		Assert.True(Asked("GameStart.aspx UserKey=device-0001&AppKey=root.loniasaga"));
-		Assert.True(Asked("GetList.aspx UserKey=device-0001&AppKey=root.loniasaga"));
+		Assert.True(Asked("GameStart.aspx UserKey=device-0001&AppKey=com.example.rpg"));
+		Assert.True(Asked("GetList.aspx UserKey=device-0001&AppKey=com.example.rpg"));
 		CrossShockSlot[] slots = Find("CrossShock_Contant").GetComponentsInChildren<CrossShockSlot>();
 		Assert.Equal(new[] { "Hero Run", "Farm" }, slots.Select(s => s.text_Name.text));
 		Assert.Equal(new[] { "Run, jump; collect the stars!", "Grow crops." }, slots.Select(s => s.text_Introduce.text));
@@ -97,7 +97,7 @@ public class CrossShockTests : GameTest, IDisposable
 		Assert.StartsWith("com.example.", app);
 		Do("tap CrossShockSlot(Clone) OnClick");
 		Until(() => Replies("_Click") > 0);
-		Assert.True(Asked("Click.aspx UserKey=device-0001&AppKey=root.loniasaga&DestAppKey=" + app));
+		Assert.True(Asked("Click.aspx UserKey=device-0001&AppKey=com.example.rpg&DestAppKey=" + app));
 		Assert.Equal(new[] { "OpenURL https://play.google.com/store/apps/details?id=" + app }, Application.Records);
 	}
 
@@ -111,7 +111,7 @@ public class CrossShockTests : GameTest, IDisposable
 		Thread.Sleep(200);
 		Do("wait 0.1");
 		Assert.Equal(1, Replies("_GetReward"));
-		Assert.True(Asked("RewardCheck.aspx UserKey=device-0001&AppKey=root.loniasaga&RewardClear=1"));
+		Assert.True(Asked("RewardCheck.aspx UserKey=device-0001&AppKey=com.example.rpg&RewardClear=1"));
 		Assert.Equal(diamond, PlayerStats.instance.Diamond);
 		Assert.NotEqual("You received free diamonds!", TextOf("Text_ShowMsg"));
 	}

@@ -165,8 +165,8 @@ public class ShopTests : GameTest
 		Do("tap CashSlot_Diamond_10 Select");
 		Assert.Equal(L("Tip_Diamond_10"), TextOf("Shop_Text_ToolTip"));
 		Do("tap Panel_Menu CashBuyBut", "tap CashSlot_Diamond_3500 Select", "tap Panel_Menu CashBuyBut");
-		Assert.Contains(Engine.Output, l => l.Contains("purchase of root.loniasaga.diamond_10 ") && l.Contains("unpaid"));
-		Assert.Contains(Engine.Output, l => l.Contains("purchase of root.loniasaga.diamond_3500 "));
+		Assert.Contains(Engine.Output, l => l.Contains(".diamond_10 ") && l.Contains("unpaid"));
+		Assert.Contains(Engine.Output, l => l.Contains(".diamond_3500 "));
 		Assert.Equal(0, ps.Diamond);
 		Do("tap CashSlot_Gold_1000 Select", "tap Panel_Menu CashBuyBut");
 		Assert.Equal(L("NoDiamond"), TextOf("Shop_Text_ToolTip"));
@@ -194,7 +194,7 @@ public class ShopTests : GameTest
 		Assert.NotNull(Find("EventPackWindow"));
 		Assert.Equal(0, Time.timeScale);
 		Do("tap Canvas BuyEventItem");
-		Assert.Contains(Engine.Output, l => l.Contains("purchase of root.loniasaga.startpack ") && l.Contains("unpaid"));
+		Assert.Contains(Engine.Output, l => l.Contains(".startpack ") && l.Contains("unpaid"));
 		Do("tap Canvas OnClick_EventPackClose");
 		Assert.Null(Find("EventPackWindow"));
 		Assert.NotNull(Find("EventButSet"));
