@@ -26,7 +26,7 @@ namespace UnityEngine
 		public byte[] EncodeToPNG() { return data; }
 	}
 
-	public enum TextureFormat { ARGB32, RGBA32 }
+	public enum TextureFormat { ARGB32 }
 
 	public class Sprite : Object
 	{
@@ -46,33 +46,23 @@ namespace UnityEngine
 	public class Renderer : Component
 	{
 		public bool enabled = true;
-		public int sortingOrder;
-		public string sortingLayerName = "Default";
 	}
 
 	public class SpriteRenderer : Renderer
 	{
 		public Sprite sprite;
 		public Color color = Color.white;
-		public bool flipX, flipY;
 	}
 
 	public class Camera : Behaviour
 	{
 		public float orthographicSize = 5;
 		public Rect rect = new Rect(0, 0, 1, 1);
-		public Color backgroundColor;
-		public static Camera main
-		{
-			get { GameObject go = GameObject.FindWithTag("MainCamera") ?? GameObject.Find("Main Camera"); return go == null ? null : go.GetComponent<Camera>(); }
-		}
 	}
 
 	public class ParticleSystem : Component
 	{
 		public bool isPlaying { get; private set; }
-		public bool loop, playOnAwake;
-		public Color startColor = Color.white;
 		public void Play() { isPlaying = true; }
 		public void Stop() { isPlaying = false; }
 	}
@@ -81,21 +71,15 @@ namespace UnityEngine
 	{
 		public AudioClip() { }
 		public AudioClip(string name) { this.name = name; }
-		public float length = 1;
 	}
 
 	public class AudioSource : Behaviour
 	{
 		public AudioClip clip;
-		public float volume = 1, pitch = 1;
-		public bool loop, mute, playOnAwake = true;
+		public float volume = 1;
 		public bool isPlaying { get; private set; }
-		public AudioClip lastPlayed;
-		public void Play() { isPlaying = clip != null; lastPlayed = clip; }
+		public void Play() { isPlaying = clip != null; }
 		public void Stop() { isPlaying = false; }
-		public void Pause() { isPlaying = false; }
-		public void PlayOneShot(AudioClip c) { lastPlayed = c; }
-		public void PlayOneShot(AudioClip c, float volumeScale) { lastPlayed = c; }
 	}
 
 	public class RuntimeAnimatorController : Object { }
@@ -107,18 +91,12 @@ namespace UnityEngine
 		readonly Dictionary<string, object> parameters = new Dictionary<string, object>();
 		public readonly List<string> Triggers = new List<string>();
 		public RuntimeAnimatorController runtimeAnimatorController;
-		public float speed = 1;
 		public bool isPlayback { get; private set; }
-		public string state;
 		public void SetBool(string name, bool value) { parameters[name] = value; }
 		public bool GetBool(string name) { return parameters.TryGetValue(name, out object v) && (bool)v; }
 		public void SetFloat(string name, float value) { parameters[name] = value; }
-		public float GetFloat(string name) { return parameters.TryGetValue(name, out object v) ? (float)v : 0; }
 		public void SetInteger(string name, int value) { parameters[name] = value; }
-		public int GetInteger(string name) { return parameters.TryGetValue(name, out object v) ? (int)v : 0; }
 		public void SetTrigger(string name) { parameters[name] = true; Triggers.Add(name); }
-		public void ResetTrigger(string name) { parameters[name] = false; }
-		public void Play(string stateName) { state = stateName; }
 		public void StartPlayback() { isPlayback = true; }
 		public void StopPlayback() { isPlayback = false; }
 	}

@@ -16,7 +16,7 @@ namespace UnityEngine
 		static readonly Dictionary<string, Action> builders = new Dictionary<string, Action>();
 		static readonly List<GameObject> scene = new List<GameObject>();
 		static readonly List<Coroutine> coroutines = new List<Coroutine>();
-		static readonly List<(MonoBehaviour mb, string name, float at, float repeat)> invokes = new List<(MonoBehaviour, string, float, float)>();
+		static readonly List<(MonoBehaviour mb, string name, float at)> invokes = new List<(MonoBehaviour, string, float)>();
 		static readonly List<(Object obj, float at)> destroys = new List<(Object, float)>();
 		static readonly List<(GameObject a, GameObject b, bool trigger)> contacts = new List<(GameObject, GameObject, bool)>();
 		static readonly Dictionary<(Type, string, bool), MethodInfo> methods = new Dictionary<(Type, string, bool), MethodInfo>();
@@ -139,16 +139,14 @@ namespace UnityEngine
 			}
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "Update", false, null);
 			Resume(c => c.waitFor == null || c.waitFor is WaitForEndOfFrame
-				|| (c.waitFor is WaitForSeconds w && Time.time >= c.resumeAt)
+				|| (c.waitFor is WaitForSeconds && Time.time >= c.resumeAt)
 				|| (c.waitFor is Coroutine other && other.done)
 				|| (c.waitFor is WWW www && www.isDone));
 			foreach (var inv in invokes.ToList())
 			{
 				if (!invokes.Contains(inv) || Time.time + 0.00001f < inv.at) continue;
 				invokes.Remove(inv);
-				if (inv.mb == null) continue;
-				if (inv.repeat > 0) invokes.Add((inv.mb, inv.name, inv.at + inv.repeat, inv.repeat));
-				Call(inv.mb, inv.name, false, null);
+				if (inv.mb != null) Call(inv.mb, inv.name, false, null);
 			}
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "LateUpdate", false, null);
 			foreach (var d in destroys.ToList())
@@ -261,9 +259,8 @@ namespace UnityEngine
 				if (ReferenceEquals(co.owner, mb) && (name == null || co.methodName == name)) { co.done = true; coroutines.Remove(co); }
 		}
 
-		internal static void AddInvoke(MonoBehaviour mb, string name, float time, float repeat) { invokes.Add((mb, name, Time.time + time, repeat)); }
+		internal static void AddInvoke(MonoBehaviour mb, string name, float time) { invokes.Add((mb, name, Time.time + time)); }
 		internal static void CancelInvoke(MonoBehaviour mb, string name) { invokes.RemoveAll(i => ReferenceEquals(i.mb, mb) && (name == null || i.name == name)); }
-		internal static bool IsInvoking(MonoBehaviour mb, string name) { return invokes.Any(i => ReferenceEquals(i.mb, mb) && i.name == name); }
 
 		internal static void ScheduleDestroy(Object obj, float t) { destroys.Add((obj, Time.time + t)); }
 

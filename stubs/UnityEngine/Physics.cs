@@ -11,14 +11,13 @@ namespace UnityEngine
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
-		public float gravityScale = 1, mass = 1, angularVelocity, drag, rotation;
-		public bool isKinematic, fixedAngle, freezeRotation, simulated = true;
+		public float gravityScale = 1, mass = 1;
+		public bool isKinematic, freezeRotation;
 		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
 		public void AddForce(Vector2 force, ForceMode2D mode)
 		{
 			velocity += mode == ForceMode2D.Impulse ? force / mass : force * (Time.fixedDeltaTime / mass);
 		}
-		public void MovePosition(Vector2 p) { transform.position = new Vector3(p.x, p.y, transform.position.z); }
 	}
 
 	public class Collider2D : Behaviour
@@ -35,7 +34,7 @@ namespace UnityEngine
 
 	public class BoxCollider2D : Collider2D
 	{
-		public Vector2 size = Vector2.one;
+		public Vector2 size = new Vector2(1, 1);
 		/// Entry fraction along a→b of the segment into the box (0 when a is inside).
 		internal override float? Hit(Vector2 a, Vector2 b)
 		{
@@ -71,9 +70,9 @@ namespace UnityEngine
 		}
 	}
 
-	public class PlatformEffector2D : Behaviour { public bool useOneWay = true; }
-	public class ConstantForce2D : Behaviour { public Vector2 force, relativeForce; }
-	public class DistanceJoint2D : Behaviour { public Rigidbody2D connectedBody; public float distance; }
+	public class PlatformEffector2D : Behaviour { }
+	public class ConstantForce2D : Behaviour { public Vector2 relativeForce; }
+	public class DistanceJoint2D : Behaviour { public Rigidbody2D connectedBody; }
 
 	public class Collision2D
 	{
@@ -87,8 +86,6 @@ namespace UnityEngine
 	public struct RaycastHit2D
 	{
 		public Collider2D collider { get; internal set; }
-		public Vector2 point { get; internal set; }
-		public float distance { get; internal set; }
 		public Transform transform { get { return collider == null ? null : collider.transform; } }
 		public static implicit operator bool(RaycastHit2D hit) { return hit.collider != null; }
 	}
@@ -105,7 +102,6 @@ namespace UnityEngine
 			if (i < 0) { names.Add(name); i = names.Count - 1; }
 			return i;
 		}
-		public static string LayerToName(int layer) { return layer < names.Count ? names[layer] : ""; }
 		public static int GetMask(params string[] layers) { return layers.Aggregate(0, (m, n) => m | 1 << NameToLayer(n)); }
 	}
 
@@ -127,7 +123,7 @@ namespace UnityEngine
 					if (t.HasValue && t.Value < bestT)
 					{
 						bestT = t.Value;
-						best = new RaycastHit2D { collider = c, point = start + (end - start) * t.Value, distance = (end - start).magnitude * t.Value };
+						best = new RaycastHit2D { collider = c };
 					}
 				}
 			}

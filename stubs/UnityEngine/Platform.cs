@@ -11,7 +11,7 @@ using UnityEngine.SocialPlatforms;
 
 namespace UnityEngine
 {
-	public enum RuntimePlatform { Android, IPhonePlayer, LinuxPlayer }
+	public enum RuntimePlatform { Android }
 	public enum SystemLanguage { English, Korean }
 
 	public static class Application
@@ -21,7 +21,6 @@ namespace UnityEngine
 		public static SystemLanguage systemLanguage = SystemLanguage.English;
 		/// Quit and OpenURL calls, as "Quit" and "OpenURL <url>".
 		public static readonly List<string> Records = new List<string>();
-		public static string loadedLevelName { get { return Engine.LoadedLevel; } }
 		public static void LoadLevel(string name) { Debug.Log("[LoadLevel] " + name); Engine.RequestLevel(name); }
 		public static void Quit() { Records.Add("Quit"); Debug.Log("[Application] Quit"); }
 		public static void OpenURL(string url) { Records.Add("OpenURL " + url); Debug.Log("[Application] OpenURL " + url); }
@@ -32,7 +31,7 @@ namespace UnityEngine
 		public static int width = 1920, height = 1080;
 	}
 
-	public enum KeyCode { None, Escape, Home, Menu, Space }
+	public enum KeyCode { None, Escape, Home, Menu }
 	public enum TouchPhase { Began, Moved, Stationary, Ended, Canceled }
 
 	public struct Touch
@@ -50,9 +49,7 @@ namespace UnityEngine
 		static readonly HashSet<KeyCode> held = new HashSet<KeyCode>(), next = new HashSet<KeyCode>();
 		public static Touch[] touches { get { return finger.HasValue ? new[] { finger.Value } : new Touch[0]; } }
 		public static int touchCount { get { return touches.Length; } }
-		public static Touch GetTouch(int i) { return touches[i]; }
 		public static bool GetKey(KeyCode key) { return held.Contains(key); }
-		public static bool GetKeyDown(KeyCode key) { return held.Contains(key); }
 
 		/// Host input: a finger down (or moved) at a screen point, lifted, or a key held for one frame.
 		public static void SetFinger(float x, float y) { moveTo = new Vector2(x, y); }
@@ -104,8 +101,6 @@ namespace UnityEngine
 		static void Set(string key, string value) { values[key] = value; Save(); }
 		static string Get(string key) { return values.TryGetValue(key, out string v) ? v : null; }
 
-		public static bool HasKey(string key) { return values.ContainsKey(key); }
-		public static void DeleteKey(string key) { values.Remove(key); Save(); }
 		public static void DeleteAll() { values.Clear(); Save(); }
 		public static void SetInt(string key, int value) { Set(key, value.ToString()); }
 		public static void SetFloat(string key, float value) { Set(key, value.ToString("R", System.Globalization.CultureInfo.InvariantCulture)); }
@@ -203,10 +198,8 @@ namespace UnityEngine
 
 	[AttributeUsage(AttributeTargets.Field)] public sealed class SerializeField : Attribute { }
 	[AttributeUsage(AttributeTargets.Field)] public sealed class HeaderAttribute : Attribute { public HeaderAttribute(string header) { } }
-	[AttributeUsage(AttributeTargets.Field)] public sealed class HideInInspector : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class ExecuteInEditMode : Attribute { }
 	[AttributeUsage(AttributeTargets.Class)] public sealed class AddComponentMenu : Attribute { public AddComponentMenu(string menuName) { } }
-	[AttributeUsage(AttributeTargets.Class, AllowMultiple = true)] public sealed class RequireComponent : Attribute { public RequireComponent(Type t) { } }
 }
 
 namespace UnityEngine.SocialPlatforms

@@ -8,7 +8,7 @@ namespace UnityEngine
 
 	public class RectTransform : Component
 	{
-		public Vector2 sizeDelta, anchoredPosition;
+		public Vector2 sizeDelta;
 	}
 }
 
@@ -29,7 +29,6 @@ namespace UnityEngine.UI
 	public class Image : Graphic
 	{
 		public Sprite sprite;
-		public float fillAmount = 1;
 		public void SetNativeSize() { }
 	}
 
@@ -48,7 +47,6 @@ namespace UnityEngine.UI
 
 	public class Button : Behaviour
 	{
-		public bool interactable = true;
 	}
 }
 
