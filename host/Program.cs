@@ -35,7 +35,7 @@ public static class Program
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return true;
 		GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
-		if (w.Length > 1 && go == null && w[0] != "wait" && w[0] != "finger" && w[0] != "key")
+		if (w.Length > 1 && go == null && w[0] != "wait" && w[0] != "finger" && w[0] != "key" && w[0] != "focus")
 		{
 			Console.WriteLine("no active object " + w[1]);
 			return true;
@@ -55,12 +55,16 @@ public static class Program
 			case "finger": Input.SetFinger(float.Parse(w[1]), float.Parse(w[2])); break;
 			case "lift": Input.Lift(); break;
 			case "key": Input.PressKey(Enum.Parse<KeyCode>(w[1])); break;
+			case "focus":
+				Engine.Broadcast("OnApplicationFocus", w[1] == "on");
+				Engine.Broadcast("OnApplicationPause", w[1] != "on");
+				break;
 			case "move": go.transform.position = new Vector3(float.Parse(w[2]), float.Parse(w[3]), go.transform.position.z); break;
 			case "wait": Engine.Run(float.Parse(w[1])); return true;
 			case "show": Console.WriteLine(Show(go)); break;
 			case "set": Set(go, string.Join(" ", w.Skip(2))); break;
 			case "quit": return false;
-			default: Console.WriteLine("commands: tap, touch, untouch, finger, lift, key, move, wait, show, set, quit"); return true;
+			default: Console.WriteLine("commands: tap, touch, untouch, finger, lift, key, focus, move, wait, show, set, quit"); return true;
 		}
 		Engine.Step();
 		return true;

@@ -29,7 +29,6 @@ public static partial class Scenes
 		foreach (string a in new[] { "BGM", "ShopBGM", "PlayerSound", "ButSound", "MapEffects", "MonsterSound", "TypingSound" }) Audio(a);
 		Items();
 		MonsterManager monsters = Obj<MonsterManager>("MonsterManager");
-		monsters.hitColor = Color.red;
 		foreach (System.Reflection.FieldInfo f in typeof(MonsterManager).GetFields()) if (f.FieldType == typeof(AudioClip)) f.SetValue(monsters, Clip(f.Name));
 		monsters.dieParticle = Obj<ParticleSystem>("DieParticle");
 		map.playerSet = PlayerSet();
@@ -137,8 +136,7 @@ public static partial class Scenes
 		player.AddComponent<Animator>();
 		player.AddComponent<Rigidbody2D>();
 		player.AddComponent<AudioSource>();
-		PlayerManager pm = player.AddComponent<PlayerManager>();
-		pm.dialogKey = null;
+		player.AddComponent<PlayerManager>();
 		Transform p = player.transform;
 		float[,] parts = { { 0, 0.5f, 0.2f }, { 0, 0, 0.3f }, { 0, -0.4f, 0.2f } };
 		string[] names = { "Head", "Body", "Leg_Other" };

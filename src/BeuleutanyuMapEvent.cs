@@ -19,7 +19,7 @@ public class BeuleutanyuMapEvent : MonoBehaviour
     {
         GateOpenChecker();
 
-        GoogleDataManager.instance.LogScreen("Swindon");
+        GoogleDataManager.instance.LogScreen("Beuleutanyu");
     }
 
     public void GateOpenChecker()

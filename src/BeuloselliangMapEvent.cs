@@ -43,6 +43,6 @@ public class BeuloselliangMapEvent : MonoBehaviour
 			}
         }
 
-        GoogleDataManager.instance.LogScreen("Sailsbury");
+        GoogleDataManager.instance.LogScreen("Beuloselliang");
     }
 }

@@ -129,7 +129,7 @@ public class GameManager : MonoBehaviour {
 	}
 	private  IEnumerator WaitForBut() {
 		backSwichOn = true;
-		yield return new WaitForSeconds(0.2f);
+		yield return new WaitForSecondsRealtime(0.2f);
 		backSwichOn = false;
 		yield return null;
 	}

@@ -19,7 +19,7 @@ public sealed class AdServer : IDisposable
 	static readonly byte[] Icon = Convert.FromBase64String("iVBORw0KGgoAAAANSUhEUgAAAEsAAABLAQAAAAAQNUdHAAAAFElEQVR42mP4DwcMo8xR5iiTSCYAEEbrMczE2LsAAAAASUVORK5CYII=");
 	readonly HttpListener listener = new HttpListener();
 	public readonly string Url;
-	public string ListFile;
+	public readonly string ListFile;
 	/// Each request as "page fields", e.g. "RewardCheck.aspx UserKey=...&AppKey=...&RewardClear=1".
 	public readonly List<string> Requests = new List<string>();
 

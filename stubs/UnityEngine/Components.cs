@@ -106,7 +106,6 @@ namespace UnityEngine.Audio
 {
 	public class AudioMixerSnapshot : Object
 	{
-		public static AudioMixerSnapshot current;
-		public void TransitionTo(float timeToReach) { current = this; }
+		public void TransitionTo(float timeToReach) { }
 	}
 }

@@ -29,7 +29,6 @@ namespace UnityEngine
 
 		/// Registers the builder of a scene that LoadLevel(name) builds.
 		public static void Scene(string name, Action build) { builders[name] = build; }
-		public static bool HasScene(string name) { return builders.ContainsKey(name); }
 
 		/// Clears every object, timer and input, and points persistent data at a folder.
 		public static void Reset(string dataPath)
@@ -138,8 +137,9 @@ namespace UnityEngine
 				Resume(c => c.waitFor is WaitForFixedUpdate);
 			}
 			foreach (MonoBehaviour mb in Behaviours()) Call(mb, "Update", false, null);
-			Resume(c => c.waitFor == null || c.waitFor is WaitForEndOfFrame
+			Resume(c => c.waitFor == null
 				|| (c.waitFor is WaitForSeconds && Time.time >= c.resumeAt)
+				|| (c.waitFor is WaitForSecondsRealtime && Time.unscaledTime >= c.resumeAt)
 				|| (c.waitFor is Coroutine other && other.done)
 				|| (c.waitFor is WWW www && www.isDone));
 			foreach (var inv in invokes.ToList())
@@ -239,6 +239,7 @@ namespace UnityEngine
 				if (cur is IEnumerator nested) { co.stack.Push(nested); continue; }
 				co.waitFor = cur;
 				if (cur is WaitForSeconds w) co.resumeAt = Time.time + w.seconds;
+				if (cur is WaitForSecondsRealtime r) co.resumeAt = Time.unscaledTime + r.seconds;
 				return;
 			}
 			coroutines.Remove(co);
@@ -354,6 +355,12 @@ namespace UnityEngine
 			return value;
 		}
 
+		/// A message Unity's player sends to every active behaviour, such as the app's focus and pause events.
+		public static void Broadcast(string method, object value)
+		{
+			foreach (MonoBehaviour mb in Behaviours()) Call(mb, method, true, value);
+		}
+
 		/// A contact between two objects, sent to both; it stays (Stay messages) until ended.
 		public static void Contact(GameObject a, GameObject b, bool begin)
 		{
@@ -371,11 +378,18 @@ namespace UnityEngine
 			return c == null && go.GetComponent<Rigidbody2D>() != null ? go.GetComponentInChildren<Collider2D>() : c;
 		}
 
+		/// No Enter or Stay message reaches or comes from a switched-off collider.
 		static void Deliver(GameObject a, GameObject b, bool trigger, string phase)
 		{
-			if (a == null || b == null) return;
+			if (a == null || b == null || (phase != "Exit" && (Off(a) || Off(b)))) return;
 			Send(a, b, trigger, phase);
 			Send(b, a, trigger, phase);
+		}
+
+		static bool Off(GameObject go)
+		{
+			Collider2D c = ColliderOf(go);
+			return c != null && !c.enabled;
 		}
 
 		static void Send(GameObject to, GameObject other, bool trigger, string phase)
@@ -394,6 +408,10 @@ namespace UnityEngine
 		public readonly float seconds;
 		public WaitForSeconds(float seconds) { this.seconds = seconds; }
 	}
+	public sealed class WaitForSecondsRealtime
+	{
+		public readonly float seconds;
+		public WaitForSecondsRealtime(float seconds) { this.seconds = seconds; }
+	}
 	public sealed class WaitForFixedUpdate { }
-	public sealed class WaitForEndOfFrame { }
 }

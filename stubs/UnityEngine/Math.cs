@@ -108,7 +108,6 @@ namespace UnityEngine
 
 	public static class Mathf
 	{
-		public const float PI = (float)Math.PI;
 		public static float Abs(float f) { return Math.Abs(f); }
 		public static int Abs(int i) { return Math.Abs(i); }
 		public static float Max(float a, float b) { return Math.Max(a, b); }
@@ -139,12 +138,13 @@ namespace UnityEngine
 		static float scale = 1;
 		public static float deltaTime { get; private set; }
 		public static float time { get; private set; }
+		internal static float unscaledTime { get; private set; }
 		public static float fixedDeltaTime = Engine.FrameTime;
 		public static float timeScale { get { return scale; } set { scale = value; } }
-		internal static void Reset() { scale = 1; deltaTime = time = 0; }
+		internal static void Reset() { scale = 1; deltaTime = time = unscaledTime = 0; }
 		internal static void Advance(float dt)
 		{
-			deltaTime = dt * scale; time += deltaTime;
+			deltaTime = dt * scale; time += deltaTime; unscaledTime += dt;
 		}
 	}
 }

@@ -6,25 +6,18 @@ using System.Linq;
 
 namespace UnityEngine
 {
-	public enum ForceMode2D { Force, Impulse }
-
 	public class Rigidbody2D : Component
 	{
 		public Vector2 velocity;
 		public float gravityScale = 1, mass = 1;
 		public bool isKinematic, freezeRotation;
-		public void AddForce(Vector2 force) { AddForce(force, ForceMode2D.Force); }
-		public void AddForce(Vector2 force, ForceMode2D mode)
-		{
-			velocity += mode == ForceMode2D.Impulse ? force / mass : force * (Time.fixedDeltaTime / mass);
-		}
+		public void AddForce(Vector2 force) { velocity += force * (Time.fixedDeltaTime / mass); }
 	}
 
 	public class Collider2D : Behaviour
 	{
 		public bool isTrigger;
 		public Vector2 offset;
-		public Rigidbody2D attachedRigidbody { get { return gameObject.GetComponent<Rigidbody2D>(); } }
 		internal virtual float? Hit(Vector2 a, Vector2 b) { return null; }
 		internal Vector2 Center
 		{
@@ -80,7 +73,6 @@ namespace UnityEngine
 		public GameObject gameObject { get; }
 		public Transform transform { get { return gameObject.transform; } }
 		public Collider2D collider { get { return gameObject.GetComponent<Collider2D>(); } }
-		public Rigidbody2D rigidbody { get { return gameObject.GetComponent<Rigidbody2D>(); } }
 	}
 
 	public struct RaycastHit2D
@@ -107,7 +99,6 @@ namespace UnityEngine
 
 	public static class Physics2D
 	{
-		public static RaycastHit2D Linecast(Vector2 start, Vector2 end) { return Linecast(start, end, -5); }
 		/// The nearest enabled collider of an active object on a layer in the mask that the segment crosses.
 		public static RaycastHit2D Linecast(Vector2 start, Vector2 end, int layerMask)
 		{

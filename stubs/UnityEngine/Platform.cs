@@ -1,6 +1,6 @@
 // Stand-in for Unity's platform services: Application, Screen, Input (touches and keys set by the host),
 // PlayerPrefs (kept in a file), Debug (standard output), WWW/WWWForm (real HTTP), Social,
-// Analytics (printed), AndroidJavaClass (the device id is a host setting) and the script attributes.
+// Analytics (printed), AndroidJavaClass (the device id is the fixed "device-0001") and the script attributes.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -177,7 +177,7 @@ namespace UnityEngine
 		public static void ShowLeaderboardUI() { Active.ShowLeaderboardUI(); }
 	}
 
-	/// android_id is a host setting (AndroidJavaClass.DeviceId); the other calls return plain objects.
+	/// android_id is the fixed AndroidJavaClass.DeviceId; the other calls return plain objects.
 	public class AndroidJavaObject
 	{
 		public T Call<T>(string method, params object[] args) { return (T)(object)new AndroidJavaObject(); }
@@ -190,7 +190,7 @@ namespace UnityEngine
 	}
 	public class AndroidJavaClass : AndroidJavaObject
 	{
-		public static string DeviceId = "device-0001";
+		public const string DeviceId = "device-0001";
 		public AndroidJavaClass(string className) { }
 	}
 

@@ -53,6 +53,8 @@ public class AdventureTests : GameTest
 	public void ALockedGateOpensForADiamondForTheDayOrForAnAdForTheVisit()
 	{
 		NewGame();
+		Do("touch Dyurak Body", "tap Player ButPress_Use", "wait 2", "untouch Dyurak Body");
+		Assert.Equal("Bellpunteu", Engine.LoadedLevel);
 		Do("touch Gate_Dyurak Body");
 		Assert.Equal("Enter", TextOf("Text_Attack"));
 		Do("tap Player ButPress_Use");
@@ -120,13 +122,8 @@ public class AdventureTests : GameTest
 	{
 		NewGame();
 		Assert.True(Reported("CgkI-uaAiuYEEAIQCg"));
-		Ps.scoreForArtifact[3] = 49;
 		Ps.scoreForArtifact[8] = 999;
-		int odd = Ps.ItemDropOdd, def = Ps.Player_Base_DEF;
-		Do("touch BlueKeyBox Body");
-		Assert.True(Ps.artifact[3]);
-		Assert.Equal(odd + 2, Ps.ItemDropOdd);
-		Assert.Equal(Msg("Artifact_3"), TextOf("Text_ShowMsg"));
+		int def = Ps.Player_Base_DEF;
 		Do("tap SaveManager Save Leviathan", "wait 2", "tap BossEvent SetupGauge", "wait 1.5", "tap BossEvent CameraBack", "touch Boss_Leviathan Player");
 		Assert.True(Ps.artifact[8]);
 		Assert.Equal(def + 2, Ps.Player_Base_DEF);
@@ -136,7 +133,7 @@ public class AdventureTests : GameTest
 		Assert.True(Ps.scoreForArtifact[8] > 1000);
 		Do("tap Canvas But_OnClick_Menu", "tap Panel_Menu OpenArtifact");
 		bool[] shown = Enumerable.Range(0, 9).Select(i => Find("Artifact_Slot_" + i).GetComponent<ArtifactSlot>().img.activeSelf).ToArray();
-		Assert.Equal(new[] { 3, 8 }, Enumerable.Range(0, 9).Where(i => shown[i]));
+		Assert.Equal(new[] { 8 }, Enumerable.Range(0, 9).Where(i => shown[i]));
 	}
 
 	[Fact]

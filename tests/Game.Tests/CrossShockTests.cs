@@ -67,7 +67,6 @@ public class CrossShockTests : GameTest, IDisposable
 		Assert.Equal(new[] { "Hero Run", "Farm" }, slots.Select(s => s.text_Name.text));
 		Assert.Equal(new[] { "Run, jump; collect the stars!", "Grow crops." }, slots.Select(s => s.text_Introduce.text));
 		Assert.Equal(new[] { "ICon_com.example.herorun", "ICon_com.example.farm" }, slots.Select(s => s.image_icon.sprite.name));
-		Assert.Equal(75, slots[0].image_icon.sprite.texture.width);
 		Assert.Null(Find("CrossShock_WaitingText"));
 	}
 

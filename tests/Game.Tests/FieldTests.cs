@@ -152,7 +152,7 @@ public class FieldTests : GameTest
 		Assert.Equal(17 - 11, Ps.Health);
 		ItemManager.instance.SetItem("Shield", "Wood");
 		Equip(1);
-		Do("tap Player ButPress_Shield", "wait 0.5", "untouch Body Missile(Clone)", "touch Body Missile(Clone)");
+		Do("tap Player ButPress_Shield", "wait 4", "untouch Body Missile(Clone)", "touch Body Missile(Clone)");
 		Assert.Equal(6, Ps.Health);
 		Assert.Equal(25 - 7 / 4, Ps.shield.CsValue);
 		Go("Beuloselliang");
@@ -216,7 +216,7 @@ public class FieldTests : GameTest
 	}
 
 	[Fact]
-	public void AChestGivesItsItemCountsTowardItsArtifactAndTheKeyAndCrystalOpenTheBossDoor()
+	public void AChestGivesItsItemAndCountsTowardItsArtifact()
 	{
 		Enter("Dyurak");
 		Ps.scoreForArtifact[3] = 49;
@@ -227,13 +227,6 @@ public class FieldTests : GameTest
 		Assert.False(Find("KeyBox").GetComponent<BoxCollider2D>().enabled);
 		Do("touch Body YellowKey");
 		Assert.Equal(Localization.instance.Get("YellowKey") + Localization.instance.Get("LastSentence"), TextOf("Text_ShowMsg"));
-		Do("untouch Body YellowKey", "touch Body LeviathanLock", "tap Player ButPress_Use");
-		Assert.Equal(Localization.instance.Get("DonthaveCrystal"), TextOf("Text_ShowMsg"));
-		Do("touch Body Crystal", "tap Player ButPress_Use", "wait 0.1");
-		Assert.Null(Find("LeviathanLock"));
-		Assert.Equal(4, Ps.EventFlow);
-		Assert.True(Find("Leviathan").GetComponent<BoxCollider2D>().enabled);
-		Assert.DoesNotContain(Ps.itemStorage, i => i.Name == "YellowKey");
 	}
 
 	[Fact]

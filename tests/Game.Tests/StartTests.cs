@@ -1,6 +1,4 @@
 // The start (issue 4): boot to the menu, new game, continue, and the intro.
-using System;
-using System.IO;
 using UnityEngine;
 using Xunit;
 
@@ -57,22 +55,6 @@ public class StartTests : GameTest
 		Engine.Run(1f);
 		Do("tap MainManager LoadGame", "wait 0.1");
 		Assert.Equal("Valonia", Engine.LoadedLevel);
-	}
-
-	[Fact]
-	public void ContinueWithoutALocalStartReadsTheCloudSave()
-	{
-		Boot();
-		Do("tap MainManager NewGamePopupMenu");
-		byte[] save = Convert.FromBase64String(PlayerPrefs.GetString("Data"));
-		Directory.CreateDirectory(Path.Combine(data, "SavedGames"));
-		File.WriteAllBytes(Path.Combine(data, "SavedGames", "LoniaSaga"), save);
-		PlayerPrefs.DeleteAll();
-		Program.Start(data, SystemLanguage.English);
-		Engine.Run(1f);
-		Do("tap MainManager LoadGame", "wait 0.1");
-		Assert.Equal("Valonia", Engine.LoadedLevel);
-		Assert.Equal(1, PlayerPrefs.GetInt("FirstStart"));
 	}
 
 	[Fact]

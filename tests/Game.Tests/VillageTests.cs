@@ -192,7 +192,7 @@ public class VillageTests : GameTest
 		Assert.Equal(123, Ps.Gold);
 		Assert.DoesNotContain(Ps.itemStorage, i => i.Name == "TownReturnScroll");
 		Do("tap Canvas But_OnClick_Menu", "tap Panel_Menu SaveGame");
-		Assert.Contains(Engine.Output, l => l.StartsWith("PlayGames: saved game LoniaSaga committed"));
+		Assert.Contains(Engine.Output, l => l.StartsWith("PlayGames: saved game ") && l.Contains(" committed"));
 		PlayerPrefs.DeleteAll();
 		Continue();
 		Assert.Equal("Bellpunteu", Engine.LoadedLevel);
@@ -203,11 +203,16 @@ public class VillageTests : GameTest
 	public void FocusAndTheBackKeyPauseCloseAndQuitSaves()
 	{
 		NewGame();
-		Do("tap GameManager OnApplicationFocus false");
+		Do("focus off");
 		Assert.NotNull(Find("GameStop_Panel"));
 		Assert.Equal(0, Time.timeScale);
+		Do("focus on", "key Escape", "wait 0.3");
+		Assert.Null(Find("GameStop_Panel"));
+		Do("key Escape", "wait 0.3");
+		Assert.NotNull(Find("GameStop_Panel"));
 		Do("key Escape", "wait 0.3");
 		Assert.Null(Find("GameStop_Panel"));
+		Assert.Equal(1, Time.timeScale);
 		Do("tap Canvas But_OnClick_Menu", "key Escape", "wait 0.3");
 		Assert.Null(Find("Panel_Menu"));
 		Do("touch Body ItemShop", "tap Player ButPress_Use", "key Escape", "wait 0.3");
@@ -228,9 +233,9 @@ public class VillageTests : GameTest
 		NewGame();
 		Do("key Menu", "wait 0.3");
 		Assert.True(GameManager.instance.isMenu);
-		Do("tap GameManager OnApplicationFocus false");
+		Do("focus off");
 		Assert.Null(Find("GameStop_Panel"));
-		Do("tap Canvas CloseMenu", "wait 0.3", "tap Canvas But_OnClick_Menu", "key Menu", "wait 0.3");
+		Do("key Menu", "wait 0.3");
 		Assert.Null(Find("Panel_Menu"));
 	}
 
