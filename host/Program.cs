@@ -34,7 +34,7 @@ public static class Program
 	{
 		string[] w = line.Trim().Split(' ', StringSplitOptions.RemoveEmptyEntries);
 		if (w.Length == 0 || w[0].StartsWith("#")) return true;
-		GameObject go = w.Length > 1 ? GameObject.Find(w[1]) : null;
+		GameObject go = w.Length > 1 ? Named(w[1]) : null;
 		if (w.Length > 1 && go == null && w[0] != "wait" && w[0] != "finger" && w[0] != "key")
 		{
 			Console.WriteLine("no active object " + w[1]);
@@ -48,7 +48,7 @@ public static class Program
 				break;
 			case "touch":
 			case "untouch":
-				GameObject other = GameObject.Find(w[2]);
+				GameObject other = Named(w[2]);
 				if (other == null) { Console.WriteLine("no active object " + w[2]); return true; }
 				Engine.Contact(go, other, w[0] == "touch");
 				break;
@@ -66,6 +66,14 @@ public static class Program
 		return true;
 	}
 
+	/// The active object of that name; failing that, the one whose name has spaces where the
+	/// command has '_' (a command can't write "Main Camera", so it writes Main_Camera).
+	static GameObject Named(string name)
+	{
+		GameObject go = GameObject.Find(name);
+		return go == null && name.Contains('_') ? GameObject.Find(name.Replace('_', ' ')) : go;
+	}
+
 	/// What a finger does to a UI part: drags a slider to a value, or types text into a field.
 	static void Set(GameObject go, string value)
 	{
@@ -73,10 +81,15 @@ public static class Program
 		else if (go.GetComponent<Text>() != null) go.GetComponent<Text>().text = value;
 	}
 
-	/// An object's state and the values of its UI parts and those of its children.
+	/// An object's state (with no physics simulated, a body's velocity shows its moving, and a
+	/// camera's size its zoom) and the values of its UI parts and those of its children.
 	public static string Show(GameObject go)
 	{
 		string s = go.name + (go.activeInHierarchy ? " active" : " inactive") + " at " + go.transform.position;
+		Rigidbody2D body = go.GetComponent<Rigidbody2D>();
+		if (body != null) s += ", velocity " + body.velocity;
+		Camera camera = go.GetComponent<Camera>();
+		if (camera != null) s += ", camera size " + camera.orthographicSize.ToString("0.00");
 		foreach (Transform t in go.GetComponentsInChildren<Transform>(true))
 		{
 			string v = Value(t.gameObject);

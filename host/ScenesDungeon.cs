@@ -35,8 +35,8 @@ public static partial class Scenes
 		setup.monsterPoint = Points("MonsterPoint", 2 + n % 2, 0);
 		setup.monsterPoint_Top = Points("MonsterPoint_Top", 2, 4);
 		setup.monsterPoint_Fly = Points("MonsterPoint_Fly", 2, 2);
-		setup.monsterList_Normal = new[] { Monster<MonsterBehavior>("Goblin", "Monster", 200, 8) };
-		setup.monsterList_Top = new[] { Monster<MonsterBehavior>("Ent", "Monster", 200, 10) };
+		setup.monsterList_Normal = new[] { DungeonWalker<Goblin>("Goblin", 200, 8) };
+		setup.monsterList_Top = new[] { DungeonWalker<Ent>("Ent", 200, 10) };
 		setup.monsterList_Fly = new[] { Monster<Bee>("Bee", "NoAniMonster", 20, 6) };
 		for (int i = 0; i < 3; i++) Box("Chest", -6 + 10 * i, null).isRandom = true;
 	}
@@ -119,19 +119,19 @@ public static partial class Scenes
 		return t;
 	}
 
-	/// A small monster prefab on the Monster layer, asleep until the culling area wakes it.
+	/// A small monster prefab built as the fields build theirs (FieldMonster), asleep until the
+	/// culling area wakes it.
 	static GameObject Monster<T>(string name, string tag, int hp, int atk) where T : MonsterStats
 	{
-		GameObject go = Obj(name);
-		go.tag = tag;
-		go.layer = LayerMask.NameToLayer("Monster");
-		go.AddComponent<SpriteRenderer>();
-		go.AddComponent<Animator>();
-		go.AddComponent<BoxCollider2D>();
-		T m = go.AddComponent<T>();
-		Stats(m, name, hp, atk, 1, 10, 10);
-		m.moveSpeed = 1;
-		m.attackReach = -1;
-		return Engine.Prefab(go);
+		return Engine.Prefab(FieldMonster<T>(name, 0, 0, tag, hp, atk, 1, 10, 10, 1, -1).gameObject);
+	}
+
+	/// A walker prefab: MonsterBehavior with its kind's script (H), which takes its animation
+	/// events (Attack, Sound_Hit, Sound_Dead), as the fields' Walker.
+	static GameObject DungeonWalker<H>(string name, int hp, int atk) where H : MonoBehaviour
+	{
+		GameObject go = Monster<MonsterBehavior>(name, "Monster", hp, atk);
+		go.AddComponent<H>();
+		return go;
 	}
 }

@@ -50,6 +50,7 @@ public static partial class Scenes
 		e.gateSalisbury = salisbury.gameObject;
 		e.gateLockLeviathan = Gate("Gate_Leveathan", -38, 0, "Gate", leviathan).gameObject;
 		e.gateLockSalisbury = Gate("Gate_Salisbury", 38, 0, "Gate", salisbury).gameObject;
+		Locked(leviathan, salisbury);
 		Village(0);
 	}
 
@@ -62,17 +63,28 @@ public static partial class Scenes
 		e.gateBeuloselliang = beuloselliang.gameObject;
 		e.gateLockAmaimon = Gate("Gate_Amaimon", -38, 0, "Gate", amaimon).gameObject;
 		e.gateLockBeuloselliang = Gate("Gate_Beuloselliang", 38, 0, "Gate", beuloselliang).gameObject;
+		Locked(amaimon, beuloselliang);
 		Village(0);
 	}
 
-	/// The shop doors, the quest board, the quest giver and a villager, from x onwards.
+	/// Gates behind a lock can't be used until the lock opens them (the map event for the day, or
+	/// the ad) and enables their colliders.
+	static void Locked(params Gate[] gates)
+	{
+		foreach (Gate g in gates) g.GetComponent<BoxCollider2D>().enabled = false;
+	}
+
+	/// The floor, and the shop doors, the quest board, the quest giver, a villager and the
+	/// gatekeeper, from x onwards. The gatekeeper's talk ends in the ad offer (showAD) that opens the village's gates.
 	static void Village(float x)
 	{
+		Floor();
 		string[] shops = { "ToolShop", "ItemShop", "Bank", "Inn", "Augur", "Cathedral" };
 		for (int i = 0; i < shops.Length; i++) Gate(shops[i], x + 6 + 3 * i, 0, "Shop");
 		Npc("QuestBoard", x + 26, "QuestBoard");
 		Npc("QuestNPC", x + 28, "QuestNPC");
 		Npc("Villager", x + 30, "NPC_Villager_1", "NPC_Villager_2", "NPC_Villager_3");
+		Npc("Gatekeeper", x + 33, "NPC_Gatekeeper_1", "NPC_Gatekeeper_2").showAD = true;
 	}
 
 	static NPC Npc(string name, float x, params string[] dialogKey)

@@ -240,6 +240,20 @@ public class AdventureTests : GameTest
 	}
 
 	[Fact]
+	public void ADungeonGoblinStopsBeforeThePlayerAndItsAttackEventHurts()
+	{
+		NewGame();
+		Do("tap SaveManager Save Dungeon", "wait 2");
+		GameObject goblin = Find("Goblin(Clone)");
+		Assert.NotNull(goblin.GetComponent<Goblin>());
+		Vector3 at = goblin.transform.position;
+		Do("touch PlayerCullingArea Goblin(Clone)", "move Goblin(Clone) " + at.x + " " + at.y, "move Player " + (at.x - 0.6f) + " 0", "wait 0.1");
+		Assert.True(goblin.GetComponent<Animator>().GetBool("Attack"));
+		Do("tap Goblin(Clone) Attack");
+		Assert.Equal(24 - (8 - 1), Ps.Health);
+	}
+
+	[Fact]
 	public void TheRedKeyOpensABossDungeonWhoseWinShowsTheExitAndBoxWithoutTheStoryReward()
 	{
 		NewGame();

@@ -246,4 +246,40 @@ public class VillageTests : GameTest
 		Assert.Contains(Engine.Output, l => l.StartsWith("PlayGames: leaderboard UI"));
 		Assert.Contains(Engine.Output, l => l.StartsWith("PlayGames: achievements UI"));
 	}
+
+	[Fact]
+	public void TheGatekeepersTalkEndsInTheAdOfferAndWatchingItOpensTheVillagesGates()
+	{
+		NewGame();
+		Do("tap SaveManager Save Swindon", "wait 2", "touch Player Gatekeeper", "tap Player ButPress_Use", "wait 0.1");
+		Do("tap Canvas DiaLogTouch", "tap Canvas DiaLogTouch", "tap Canvas DiaLogTouch", "wait 0.2");
+		Assert.Equal(L("NPC_Gatekeeper_2"), TextOf("Text_Dialog"));
+		Assert.Null(Find("Message_Event_Window"));
+		Do("tap Canvas DiaLogTouch");
+		Assert.Equal(L("Ask_WatchAD"), TextOf("Text_ShowMsg"));
+		Assert.False(Find("Leviathan").GetComponent<BoxCollider2D>().enabled || Find("Salisbury").GetComponent<BoxCollider2D>().enabled);
+		int ads = Engine.Output.FindAll(l => l.StartsWith("Ads: interstitial") && l.EndsWith("shown")).Count;
+		Do("tap Canvas EventWindow_Yes");
+		Assert.Null(Find("Message_Event_Window"));
+		Assert.Equal(ads + 1, Engine.Output.FindAll(l => l.StartsWith("Ads: interstitial") && l.EndsWith("shown")).Count);
+		Assert.True(Find("Leviathan").GetComponent<BoxCollider2D>().enabled && Find("Salisbury").GetComponent<BoxCollider2D>().enabled);
+		Do("wait 5.1");
+		Assert.Null(Find("Gate_Leveathan"));
+		Assert.Null(Find("Gate_Salisbury"));
+	}
+
+	[Fact]
+	public void ShowFindsASpacedNameByUnderscoreAndPrintsAVelocityAndACameraSize()
+	{
+		NewGame();
+		System.IO.StringWriter shown = new System.IO.StringWriter();
+		System.IO.TextWriter console = System.Console.Out;
+		System.Console.SetOut(shown);
+		try { Do("show Main_Camera", "tap Canvas ZoomIn", "show Main_Camera", "tap Player ButPress_Jump", "show Player"); }
+		finally { System.Console.SetOut(console); }
+		string[] lines = shown.ToString().Split('\n');
+		Assert.Contains(lines, l => l.StartsWith("Main Camera active") && l.EndsWith("camera size 5.00"));
+		Assert.Contains(lines, l => l.StartsWith("Main Camera active") && l.EndsWith("camera size 4.60"));
+		Assert.Contains(lines, l => l.StartsWith("Player active at (0.00, 0.00, 0.00), velocity (0.00, 5.20)"));
+	}
 }
