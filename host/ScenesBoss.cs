@@ -1,6 +1,7 @@
 // The story boss rooms Leviathan, Amaimon and Beljebubeu: map event, both gates (named after the
 // scene they lead to, also the spawn points), the BossEvent with its Animator, the boss camera, the
-// boss with its parts and its magic. Also the player's three magic prefabs (ItemDatabase.magicObject).
+// boss with its parts and its magic, and Leviathan's water. Also the player's three magic prefabs
+// (ItemDatabase.magicObject).
 using UnityEngine;
 
 public static partial class Scenes
@@ -20,6 +21,11 @@ public static partial class Scenes
 		e.gate_Dyurak = Gate("Dyurak", -12, 0).gameObject;
 		e.gate_Swindon = Gate("Swindon", 12, 0).gameObject;
 		LeviathanBoss(e.gameObject, false);
+		// Water under the boss: the player who falls in jumps out.
+		GameObject water = Obj("BossWater", null, 0, -0.3f);
+		water.AddComponent<SpriteRenderer>().sprite = Art("BossWater");
+		water.AddComponent<BoxCollider2D>().size = new Vector2(4, 0.5f);
+		water.AddComponent<BossWater>();
 	}
 
 	static void Amaimon()

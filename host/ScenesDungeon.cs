@@ -27,6 +27,7 @@ public static partial class Scenes
 		e.startPoint = Obj("StartPoint", null, -10, 0).transform;
 		e.dungeonExit = Gate("DungeonExit", -12, 0).gameObject;
 		e.dungeonGate = Gate("DungeonGate", 12, 0).gameObject;
+		e.dungeonGate.AddComponent<RandomGateEvent>();
 		e.gatePoint = new Transform[3];
 		for (int i = 0; i < 3; i++) e.gatePoint[i] = Obj("GatePoint_" + i, null, 8 + 6 * i, 0).transform;
 		e.redKeyBox = Engine.Prefab(Box("RedKeyBox", 0, Engine.Prefab(Item("RedKey", "Event"))).gameObject);

@@ -1,6 +1,6 @@
 // The fields Dyurak, Salisbury and Beuloselliang: map event, gates and spawn points, the boss door
-// lock, key box, crystal and chests, ground, ladder and hazards, water, and their monsters; and the
-// projectiles the shooters fire (MissileManager's prefabs).
+// lock, key box, crystal and chests, ground, ladder and hazards, water, and their monsters; Dyurak's
+// moving platform, culled ledge and mace; and the projectiles the shooters fire (MissileManager's prefabs).
 using UnityEngine;
 
 public static partial class Scenes
@@ -48,6 +48,7 @@ public static partial class Scenes
 		StarFishAt(28, Feet + 2);
 		Shooter<AcidRoot>("AcidRoot", 32, 15, 0, 1, 3, 4);
 		Shooter<Cannon>("Cannon", 35, 20, 0, 2, 4, 5);
+		Heights(50);
 	}
 
 	static void Salisbury()
@@ -116,6 +117,28 @@ public static partial class Scenes
 		GameObject fall = Obj("MapOut", null, 35, -12);
 		fall.tag = "Map_Out";
 		fall.AddComponent<BoxCollider2D>().size = new Vector2(100, 1);
+	}
+
+	/// Past the boss gate, from x to x + 5: a platform that lifts the player to a ledge, which shows
+	/// while the culling area touches it, and a mace that swings over the ledge once woken.
+	static void Heights(float x)
+	{
+		GameObject lift = Ground("MovePlatform", x, x + 2, Feet);
+		lift.AddComponent<SpriteRenderer>();
+		MovePlatform move = lift.AddComponent<MovePlatform>();
+		move.target = Obj("MovePlatform_Target", null, x + 1, lift.transform.position.y + 5.5f).transform;
+		move.moveSpeed = 4;
+		MapCulling culling = Obj<MapCulling>("MapCulling", null, x + 2.5f, 4);
+		culling.gameObject.layer = LayerMask.NameToLayer("Ignore Raycast");
+		BoxCollider2D area = culling.gameObject.AddComponent<BoxCollider2D>();
+		area.isTrigger = true;
+		area.size = new Vector2(5, 6);
+		culling.map = Obj("HighMap");
+		Ground("Ledge", x + 2, x + 5, Feet + 5.5f).transform.SetParent(culling.map.transform);
+		MaceCenter center = Obj<MaceCenter>("MaceCenter", null, x + 4, 9);
+		center.gameObject.AddComponent<SpriteRenderer>().enabled = false;
+		center.atk = 12;
+		Obj<CircleCollider2D>("Mace", center.transform, 0, -3).gameObject.AddComponent<Mace>().center = center;
 	}
 
 	/// A platform on the OnPlatform layer from x0 to x1, its top at y.

@@ -1,5 +1,6 @@
-// What every game scene holds (MapManager first, the managers, the audio objects) and the shared
-// prefab PlayerSet: the player, the camera and the whole UI, found by name by the game's classes.
+// What every game scene holds (MapManager first, the managers, the audio objects, the map size) and
+// the shared prefab PlayerSet: the player, the camera, the scrolling background and the whole UI,
+// found by name by the game's classes.
 using UnityEngine;
 using UnityEngine.Audio;
 using UnityEngine.UI;
@@ -33,6 +34,12 @@ public static partial class Scenes
 		foreach (System.Reflection.FieldInfo f in typeof(MonsterManager).GetFields()) if (f.FieldType == typeof(AudioClip)) f.SetValue(monsters, Clip(f.Name));
 		monsters.dieParticle = Obj<ParticleSystem>("DieParticle");
 		map.playerSet = PlayerSet();
+		// The map's extent (its size is what the background scroll reads), out of every linecast.
+		GameObject size = Obj("MapSize");
+		size.layer = LayerMask.NameToLayer("Ignore Raycast");
+		BoxCollider2D bounds = size.AddComponent<BoxCollider2D>();
+		bounds.isTrigger = true;
+		bounds.size = new Vector2(100, 30);
 		return map;
 	}
 
@@ -107,7 +114,7 @@ public static partial class Scenes
 		stats.itemStorage = new ItemSlot[0];
 		Player(root.transform);
 		Obj<Camera>("Main Camera", root.transform).gameObject.AddComponent<CameraController>();
-		Obj<SpriteRenderer>("ScrollImage", root.transform);
+		Obj<SpriteRenderer>("ScrollImage", root.transform).gameObject.AddComponent<BackGroundScroll>();
 
 		GameObject canvas = Obj("Canvas", root.transform);
 		UIManager ui = canvas.AddComponent<UIManager>();
@@ -187,7 +194,7 @@ public static partial class Scenes
 		Image("Image_ShowMsg", canvas);
 		Label("Text_ShowMsg", canvas, "textNull");
 		Image("Image_Dialog", canvas);
-		Label("Text_Dialog", canvas, "textNull", true);
+		Label("Text_Dialog", canvas, "textNull", true).gameObject.AddComponent<DialogViewFontSize>();
 		Text("Text_Level", canvas);
 		Label("MainMsg", canvas, "textNull");
 		foreach (string g in new[] { "HealthGauge", "ShieldGauge" }) Obj<Slider>(g, canvas).gameObject.AddComponent<RectTransform>().sizeDelta = new Vector2(255, 20);
@@ -307,7 +314,7 @@ public static partial class Scenes
 		shop.slotPrefab = SlotPrefab();
 		Transform p = panel.transform;
 		Image("ShopImage", p);
-		Label("Shop_DialogPanel_Text", p, "textNull", true);
+		Label("Shop_DialogPanel_Text", p, "textNull", true).gameObject.AddComponent<DialogViewFontSize>();
 		Label("Shop_Labal_Text", p, "textNull");
 		foreach (string o in new[] { "ToolShop", "Shop_Event_Panel", "Shop_ToolShop_Menu", "Shop_ItemShop_Menu", "Shop_ToolShop_Equipment", "Shop_Augur", "Shop_Cathedral", "Shop_Inn" }) Obj(o, p);
 		Obj("Shop_Content", Obj("Shop_ItemView", p).transform);

@@ -1,4 +1,4 @@
-// The villages Bellpunteu, Swindon and Beuleutanyu: map event, gates and spawn points, shop doors and NPCs.
+// The villages Bellpunteu, Swindon and Beuleutanyu: map event, gates and spawn points, shop doors and NPCs, Bellpunteu's clouds.
 using UnityEngine;
 using UnityEngine.Audio;
 
@@ -24,6 +24,7 @@ public static partial class Scenes
 		e.gateLock = Gate("Gate_Dyurak", 38, 0, "Gate", dyurak).gameObject;
 		Village(2);
 		DungeonEntrance(-20);
+		Clouds();
 
 		GameObject story = Obj("EventObject");
 		VivianFirst vivian = Obj<VivianFirst>("Vivian", story.transform, 4, 0);
@@ -73,6 +74,17 @@ public static partial class Scenes
 		Npc("QuestBoard", x + 26, "QuestBoard");
 		Npc("QuestNPC", x + 28, "QuestNPC");
 		Npc("Villager", x + 30, "NPC_Villager_1", "NPC_Villager_2", "NPC_Villager_3");
+	}
+
+	/// Clouds over the village: one drifts west from where it is, one drifts in from the east.
+	static void Clouds()
+	{
+		CloudMovement drift = Obj<CloudMovement>("Cloud_Drift", null, 30, 9);
+		drift.gameObject.AddComponent<SpriteRenderer>().sprite = Art("Cloud_1");
+		drift.endPos = -20;
+		CloudMoveForm come = Obj<CloudMoveForm>("Cloud_Come", null, -10, 7);
+		come.gameObject.AddComponent<SpriteRenderer>().sprite = Art("Cloud_2");
+		come.startPoint = 45;
 	}
 
 	static NPC Npc(string name, float x, params string[] dialogKey)

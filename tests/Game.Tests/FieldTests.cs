@@ -192,6 +192,45 @@ public class FieldTests : GameTest
 	}
 
 	[Fact]
+	public void AMovingPlatformCarriesThePlayerWhoStandsOnIt()
+	{
+		Enter("Dyurak");
+		Transform player = Find("Player").transform, lift = Find("MovePlatform").transform;
+		Do("move Player 51 0", "touch Player MovePlatform");
+		Assert.Equal(lift, player.parent);
+		Vector3 liftWas = lift.position, playerWas = player.position;
+		Do("wait 1");
+		Assert.NotEqual(liftWas.y, lift.position.y);
+		Assert.Equal(lift.position - liftWas, player.position - playerWas);
+		Do("untouch Player MovePlatform");
+		Assert.Equal(Find("PlayerSet(Clone)").transform, player.parent);
+	}
+
+	[Fact]
+	public void TheCullingAreaWakesTheMaceWhichThenHurtsThePlayerItTouches()
+	{
+		Enter("Dyurak");
+		MaceCenter center = Find("MaceCenter").GetComponent<MaceCenter>();
+		Do("touch Player Mace", "untouch Player Mace");
+		Assert.Equal(24, Ps.Health);
+		Do("touch PlayerCullingArea Mace");
+		Assert.True(center.onMonster && center.GetComponent<SpriteRenderer>().enabled);
+		Do("touch Player Mace");
+		Assert.Equal(24 - (12 - 1), Ps.Health);
+	}
+
+	[Fact]
+	public void AMapPartShowsOnlyWhileTheCullingAreaTouchesIt()
+	{
+		Enter("Dyurak");
+		Assert.Null(Find("HighMap"));
+		Do("touch PlayerCullingArea MapCulling");
+		Assert.NotNull(Find("HighMap"));
+		Do("untouch PlayerCullingArea MapCulling");
+		Assert.Null(Find("HighMap"));
+	}
+
+	[Fact]
 	public void CoinsAndDroppedItemsArePickedUpWithTheirMessage()
 	{
 		Enter("Dyurak");
