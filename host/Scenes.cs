@@ -2,7 +2,6 @@
 // scene's scripts find or need wired, with blank placeholder art; the game's classes do the rest.
 using System;
 using UnityEngine;
-using UnityEngine.Audio;
 using UnityEngine.UI;
 
 public static partial class Scenes
@@ -117,7 +116,6 @@ public static partial class Scenes
 		AniSoundPlayer sound = intro.AddComponent<AniSoundPlayer>();
 		sound.audioSource = intro.AddComponent<AudioSource>();
 		sound.ac = new[] { Clip("Intro_Music"), Clip("Intro_Storm"), Clip("Intro_Bell") };
-		sound.shot = new[] { new AudioMixerSnapshot { name = "Intro_Calm" }, new AudioMixerSnapshot { name = "Intro_Storm" } };
 		IntroAni ani = intro.AddComponent<IntroAni>();
 		ani.keyVal = new string[9];
 		for (int i = 0; i < 9; i++) ani.keyVal[i] = "Intro_" + (i + 1);

@@ -229,8 +229,7 @@ public class AdventureTests : GameTest
 		Assert.Equal("Dungeon", Ps.Stage);
 		Assert.Equal(Find("StartPoint").transform.position, Find("Player").transform.position);
 		Assert.NotNull(Find("Goblin(Clone)"));
-		GameObject gate = Find("DungeonGate");
-		Assert.True(gate == null || gate.transform.position.x >= 8);
+		Assert.Equal(Find("GatePoint_2").transform.position, Find("DungeonGate").transform.position);
 		Do("touch Bellpunteu Body", "tap Player ButPress_Use", "tap Canvas EventWindow_Yes", "wait 2");
 		Assert.Equal("Bellpunteu", Engine.LoadedLevel);
 		Assert.Equal(Find("GreenGate").transform.position, Find("Player").transform.position);

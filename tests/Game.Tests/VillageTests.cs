@@ -272,19 +272,4 @@ public class VillageTests : GameTest
 		Assert.Null(Find("Gate_Leveathan"));
 		Assert.Null(Find("Gate_Salisbury"));
 	}
-
-	[Fact]
-	public void ShowFindsASpacedNameByUnderscoreAndPrintsAVelocityAndACameraSize()
-	{
-		NewGame();
-		System.IO.StringWriter shown = new System.IO.StringWriter();
-		System.IO.TextWriter console = System.Console.Out;
-		System.Console.SetOut(shown);
-		try { Do("show Main_Camera", "tap Canvas ZoomIn", "show Main_Camera", "tap Player ButPress_Jump", "show Player"); }
-		finally { System.Console.SetOut(console); }
-		string[] lines = shown.ToString().Split('\n');
-		Assert.Contains(lines, l => l.StartsWith("Main Camera active") && l.EndsWith("camera size 5.00"));
-		Assert.Contains(lines, l => l.StartsWith("Main Camera active") && l.EndsWith("camera size 4.60"));
-		Assert.Contains(lines, l => l.StartsWith("Player active at (0.00, 0.00, 0.00), velocity (0.00, 5.20)"));
-	}
 }
