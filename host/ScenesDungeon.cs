@@ -127,12 +127,10 @@ public static partial class Scenes
 		return Engine.Prefab(FieldMonster<T>(name, 0, 0, tag, hp, atk, 1, 10, 10, 1, -1).gameObject);
 	}
 
-	/// A walker prefab: MonsterBehavior with its kind's script (H), which takes its animation
-	/// events (Attack, Sound_Hit, Sound_Dead), as the fields' Walker.
+	/// A walker prefab: the fields' Walker, MonsterBehavior with its kind's script (H), which takes
+	/// its animation events (Attack, Sound_Hit, Sound_Dead).
 	static GameObject DungeonWalker<H>(string name, int hp, int atk) where H : MonoBehaviour
 	{
-		GameObject go = Monster<MonsterBehavior>(name, "Monster", hp, atk);
-		go.AddComponent<H>();
-		return go;
+		return Engine.Prefab(Walker<H>(name, 0, hp, atk, 1, 10, 10, 1, -1).gameObject);
 	}
 }

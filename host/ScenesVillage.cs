@@ -19,7 +19,7 @@ public static partial class Scenes
 		Gate valonia = Gate("Valonia", 0, 0);
 		valonia.GetComponent<BoxCollider2D>().enabled = false;
 		Gate dyurak = Gate("Dyurak", 40, 0);
-		dyurak.GetComponent<BoxCollider2D>().enabled = false;
+		Locked(dyurak);
 		e.gateDyurak = dyurak.gameObject;
 		e.gateLock = Gate("Gate_Dyurak", 38, 0, "Gate", dyurak).gameObject;
 		Village(2);
