@@ -37,10 +37,10 @@ public class GameManager : MonoBehaviour {
 	{ 
 		if ( instance == null ) {
 			instance = this;
+			DontDestroyOnLoad(gameObject);
 		} else if (instance != this) {
 			Debug.Log("Root! You try to make same instans! Check it Here");
 			Destroy(this.gameObject);
-			DontDestroyOnLoad(gameObject);
 		}
 		
 		LanguageSetup ();

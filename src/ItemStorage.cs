@@ -14,12 +14,12 @@ public class ItemStorage : MonoBehaviour {
         if (instance == null)
         {
             instance = this;
+            DontDestroyOnLoad(gameObject);
         }
         else if (instance != this)
         {
             Debug.Log("Root! You try to make same instans! Check it Here");
             Destroy(gameObject);
-            DontDestroyOnLoad(gameObject);
         }
     }
 }

@@ -18,6 +18,10 @@ public class VillageTests : GameTest
 		Assert.NotNull(Find("EventButSet"));
 		Assert.Null(Find("LoadingImage"));
 		Assert.Equal(1, Time.timeScale);
+		// The game manager stays through a scene load.
+		GameManager game = GameManager.instance;
+		Do("tap SaveManager Save Dyurak", "wait 2");
+		Assert.Same(game, GameManager.instance);
 	}
 
 	// ---- issue 5: the menu and what hangs on it ----
