@@ -21,9 +21,8 @@ public class AniSoundPlayer : MonoBehaviour {
 	
 	private void AudioNext()
 	{
-		// The index can reach ac.Length, so a following AudioPlay would go past the end of the
-		// array.
-		if(ac.Length>trackNumber)
+		// The index stops at the last clip, so a following AudioPlay replays it.
+		if(ac.Length-1>trackNumber)
 		{
 			trackNumber++;
 		}
@@ -57,8 +56,8 @@ public class AniSoundPlayer : MonoBehaviour {
 
     private void ShotNext()
     {
-        // As with the clips, shotIndex can reach shot.Length.
-        if(shot.Length>shotIndex)
+        // As with the clips, shotIndex stops at the last snapshot.
+        if(shot.Length-1>shotIndex)
         {
             shotIndex++;
         }

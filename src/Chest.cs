@@ -38,10 +38,14 @@ public class Chest : MonoBehaviour {
 			GetComponent<BoxCollider2D>().enabled = false;
 			SoundManager.instance.SoundEffect("Chest");
 
-			string i = makeItem.name;
-			makeItem = Instantiate(makeItem, this.transform.position, this.transform.rotation ) as GameObject;
-			makeItem.name = i;
-			makeItem.GetComponent<Rigidbody2D>().AddForce(CoinManager.instance.throwCoin);
+			// A chest whose three rolls in Start all failed holds nothing and opens empty.
+			if(makeItem != null)
+			{
+				string i = makeItem.name;
+				makeItem = Instantiate(makeItem, this.transform.position, this.transform.rotation ) as GameObject;
+				makeItem.name = i;
+				makeItem.GetComponent<Rigidbody2D>().AddForce(CoinManager.instance.throwCoin);
+			}
 			GoogleDataManager.instance.Achievement("Chest");
 			Destroy(this.gameObject, 10f);
 		}

@@ -38,9 +38,10 @@ public class Flower : MonsterStats {
 	{
 		if (onMonster && !onDead) {
 			// This runs every physics step. While the line from check_Up to check_Down touches a
-			// platform, facingUp flips on each step, not just once.
+			// platform, the flower heads away from it: down when the platform reaches the upper part
+			// of the line (check_Up to the flower), up otherwise.
 			changeWay = Physics2D.Linecast(check_Up.position, check_Down.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
-			if(changeWay) facingUp = !facingUp;
+			if(changeWay) facingUp = !Physics2D.Linecast(check_Up.position, transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
 			if(facingUp){
 				// The middle piece's y scale follows this object's local y position, so the stem
 				// stretches as the flower moves.

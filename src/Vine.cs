@@ -26,6 +26,9 @@ public class Vine : MonsterStats {
 	}
 	
 	public void Dead() {
+		// A second hit before the destroy takes effect gives no second reward.
+		if( onDead ) return;
+		onDead = true;
 		MonsterManager.instance.audio.clip = MonsterManager.instance.audio_StarFish_Die;
 		MonsterManager.instance.audio.Play();
 		// Experience doubles when sages is set.

@@ -110,9 +110,9 @@ public class WildBoar : MonsterStats {
 		anim.SetBool("Attack", false);
 		anim.SetBool("IsAttackCoolTime", true);
 
-		// isCooltime is set while a hit is being recovered from; if a block lands in that window,
-		// no reset is scheduled.
-		if( !isCooltime ) {
+		// The cooldown and knockback ends are scheduled once per block, also while a hit is being
+		// recovered from.
+		if( !isAttackCooltime ) {
 			Invoke("ResetAttackCooltime", attackCoolTime);
 			Invoke("ResetKnockBackCooltime", knockbackTime);
 			

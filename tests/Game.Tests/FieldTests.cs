@@ -90,6 +90,14 @@ public class FieldTests : GameTest
 		Ps.shield.CsValue = 0;
 		Do("untouch Player Turtle", "tap Player ButPress_Shield");
 		Assert.False(PlayerManager.instance.isShield);
+		// A boar blocked while it recovers from a hit ends its cooldown and knockback all the same.
+		Go("Salisbury");
+		WildBoar boar = Find("WildBoar").GetComponent<WildBoar>();
+		Ps.shield.CsValue = 24;
+		Do("touch PlayerCullingArea WildBoar", "tap WildBoar GetDamage 1", "tap Player ButPress_Shield", "touch Player WildBoar", "untouch Player WildBoar");
+		Assert.True(boar.isAttackCooltime && boar.isKnokbackTiem);
+		Do("wait 3.1");
+		Assert.False(boar.isAttackCooltime || boar.isKnokbackTiem);
 	}
 
 	[Fact]
@@ -189,6 +197,10 @@ public class FieldTests : GameTest
 		Assert.NotNull(goblin.GetComponent<Rigidbody2D>());
 		Do("untouch PlayerCullingArea Goblin_Knife");
 		Assert.False(goblin.GetComponent<SpriteRenderer>().enabled);
+		// The flower turns away from the ledge its check line reaches into, even when it is well inside.
+		Transform flower = Find("Flower").transform;
+		Do("touch PlayerCullingArea Flower", "move Flower 22 1.8", "wait 1");
+		Assert.InRange(flower.position.y, 1.2f, 1.4f);
 	}
 
 	[Fact]
@@ -266,6 +278,11 @@ public class FieldTests : GameTest
 		Assert.False(Find("KeyBox").GetComponent<BoxCollider2D>().enabled);
 		Do("touch Body YellowKey");
 		Assert.Equal(Localization.instance.Get("YellowKey") + Localization.instance.Get("LastSentence"), TextOf("Text_ShowMsg"));
+		// A chest whose three rolls all failed holds nothing: it opens empty and still counts.
+		Find("Chest").GetComponent<Chest>().makeItem = null;
+		Do("touch Body Chest");
+		Assert.Equal(51, Ps.scoreForArtifact[3]);
+		Assert.False(Find("Chest").GetComponent<BoxCollider2D>().enabled);
 	}
 
 	[Fact]
