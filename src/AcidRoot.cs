@@ -48,6 +48,7 @@ public class AcidRoot : MonsterStats {
 	}
 	
 	public void Dead(){
+		if (onDead) return;
 		
 		MonsterManager.instance.audio.clip = MonsterManager.instance.audio_StarFish_Die;
 		MonsterManager.instance.audio.Play ();

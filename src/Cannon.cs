@@ -55,11 +55,11 @@ public class Cannon : MonsterStats {
         }
     }
     /// <summary>
-    /// Unlike Bee, there is no guard against a second call, so hits that land after death can grant
-    /// the rewards again.
+    /// As in Bee, a second call after death grants nothing.
     /// </summary>
     public void Dead()
     {
+        if (onDead) return;
         MonsterManager.instance.audio.clip = MonsterManager.instance.audio_StarFish_Die;
         MonsterManager.instance.audio.Play();
         

@@ -97,6 +97,7 @@ public class StarFish : MonsterStats {
 	}
 
 	public void Dead() {
+		if( onDead ) return;
 		MonsterManager.instance.audio.clip = MonsterManager.instance.audio_StarFish_Die;
 		MonsterManager.instance.audio.Play();
 		// Experience is added a second time when sages is set, so the reward doubles.

@@ -327,10 +327,12 @@ public class FieldTests : GameTest
 			Vector3 at = m.transform.position;
 			Do("tap " + kind + " GetDamage 999");
 			if (m is MonsterBehavior || m is GiantWorm || m is WildBoar) Do("tap " + kind + " Sound_Dead");
-			Assert.Equal(m.exp * (Ps.sages ? 2 : 1), Ps.Exp);
-			Assert.Equal(quest + 1, Ps.quest_Count);
 			Assert.Equal(m.coin, CoinManager.instance.useCoin.GetComponent<Coin>().coinValue);
 			Assert.EndsWith("_Die", MonsterManager.instance.audio.clip.name);
+			// A second hit in the same frame grants nothing more.
+			Do("tap " + kind + " GetDamage 999");
+			Assert.Equal(m.exp * (Ps.sages ? 2 : 1), Ps.Exp);
+			Assert.Equal(quest + 1, Ps.quest_Count);
 			if (!(m is Bee)) Assert.Equal(at, MonsterManager.instance.dieParticle.transform.position);
 			Assert.Equal(m is AcidRoot || m is Cannon || m is Vine ? items : items + 1, Drops());
 			Assert.Equal(kills + (m is StarFish || m is AcidRoot || m is Cannon || m is Vine ? 0 : 1), Ps.scoreForArtifact[7]);
