@@ -21,7 +21,6 @@ public class DyurakMapEvent : MonoBehaviour {
 			Destroy(keybox);
 			Destroy(crystal);
 			leviathanGate.GetComponent<BoxCollider2D>().enabled = true;
-			return;
 		}
 		else
 		{

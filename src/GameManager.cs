@@ -260,7 +260,7 @@ public class GameManager : MonoBehaviour {
 
 	public void DungeonBossOpen()
 	{
-		int ran1 = Random.Range(1,4);
+		int ran1 = Random.Range(1,5);
 		string sLevel = string.Empty;
 		switch(ran1)
 		{

@@ -43,7 +43,7 @@ public class MapManager : MonoBehaviour {
 	{
 		if(PlayerStats.instance.isLoad){
 			Debug.Log("로딩이 완료되지 않았습니다. 1초 후 재시작 합니다.");
-			yield return new WaitForSeconds(1f);
+			yield return new WaitForSecondsRealtime(1f);
 			StartCoroutine("WaitForLoad");
 		}else{
 

@@ -193,7 +193,7 @@ public class csCrossShock : MonoBehaviour
 						string FileName = Application.persistentDataPath + '/' + AdList[AdList.Count() - 1].IconName;
 						if(!File.Exists(FileName))
 						{
-							RevEventImage(i - 1, AdList[AdList.Count() - 1].IconName);
+							RevEventImage(AdList.Count() - 1, AdList[AdList.Count() - 1].IconName);
 						} 
 						else
 						{

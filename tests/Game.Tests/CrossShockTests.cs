@@ -68,6 +68,14 @@ public class CrossShockTests : GameTest, IDisposable
 		Assert.Equal(new[] { "Run, jump; collect the stars!", "Grow crops." }, slots.Select(s => s.text_Introduce.text));
 		Assert.Equal(new[] { "ICon_com.example.herorun", "ICon_com.example.farm" }, slots.Select(s => s.image_icon.sprite.name));
 		Assert.Null(Find("CrossShock_WaitingText"));
+		// The next scene's start reply, a short segment before the ads: each icon goes to its own ad.
+		File.WriteAllText(list, "-\n" + File.ReadAllText(list));
+		File.Delete(Path.Combine(data, "hero_run.png"));
+		File.Delete(Path.Combine(data, "farm.png"));
+		Do("tap Canvas CloseMenu", "tap SaveManager Save Bellpunteu", "wait 3");
+		Until(() => csCrossShock.instance.AdList.All(a => a.Texture != null));
+		Assert.Equal(new[] { "Hero Run", "Farm" }, csCrossShock.instance.AdList.Select(a => a.Name));
+		Assert.All(csCrossShock.instance.AdList, a => Assert.NotNull(a.Texture));
 	}
 
 	[Fact]

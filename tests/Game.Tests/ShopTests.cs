@@ -245,6 +245,9 @@ public class ShopTests : GameTest
 		Do("tap Canvas DiaLogTouch", "tap Canvas DiaLogTouch", "untouch Player QuestNPC");
 		Use("QuestBoard");
 		Assert.True(slot.isDone && slot.cross.enabled);
+		// Fresh draws from the Dyurak rows show each drawn row's own quest, AcidRoot past the Murloc rows too.
+		string[] drawn = Enumerable.Range(0, 20).SelectMany(n => { Do("tap Panel_Quest SlotShuffle"); return slots.Select(q => q.quest_Name.key).ToArray(); }).ToArray();
+		Assert.Contains("AcidRoot", drawn);
 	}
 
 	[Fact]
