@@ -73,7 +73,7 @@ public class CrossShockTests : GameTest, IDisposable
 		File.Delete(Path.Combine(data, "hero_run.png"));
 		File.Delete(Path.Combine(data, "farm.png"));
 		Do("tap Canvas CloseMenu", "tap SaveManager Save Bellpunteu", "wait 3");
-		Until(() => csCrossShock.instance.AdList.All(a => a.Texture != null));
+		Until(() => csCrossShock.instance.AdList.Count == 2 && csCrossShock.instance.AdList.All(a => a.Texture != null));
 		Assert.Equal(new[] { "Hero Run", "Farm" }, csCrossShock.instance.AdList.Select(a => a.Name));
 		Assert.All(csCrossShock.instance.AdList, a => Assert.NotNull(a.Texture));
 	}
