@@ -42,21 +42,21 @@ public class BellpunteuEvent : MonoBehaviour
                 return;
             }
 
-            // The date texts are split on '/' and only the second field is compared, so the rule
-            // depends on the culture's date format.
-            string[] time = (""+System.DateTime.Now).Split('/');
-            string[] checkTime = PlayerPrefs.GetString("GateTime").Split('/');
+            // The date part (MM/dd/yyyy) of the current time, written in the invariant culture, is
+            // compared with that of GateTime.
+            string[] time = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture).Split(' ');
+            string[] checkTime = PlayerPrefs.GetString("GateTime").Split(' ');
 
             if(checkTime==null)
             {
                 return;
             }
 
-            Debug.Log("현재 날짜 : " + time[1]);
-            Debug.Log("저장된 날짜 : " + checkTime[1]);
+            Debug.Log("현재 날짜 : " + time[0]);
+            Debug.Log("저장된 날짜 : " + checkTime[0]);
 
-            // The gate opens only when that field matches the value saved in GateTime.
-            if (time[1] == checkTime[1])
+            // The gate opens only when that date matches the one saved in GateTime.
+            if (time[0] == checkTime[0])
             {
                 Destroy(gateLock);
                 gateDyurak.GetComponent<BoxCollider2D>().enabled = true;

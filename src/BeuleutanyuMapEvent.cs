@@ -32,21 +32,21 @@ public class BeuleutanyuMapEvent : MonoBehaviour
                 return;
             }
 
-            // Only the second '/'-separated field of the current date and of GateTime is compared,
-            // so results depend on the date format.
-            string[] time = (""+System.DateTime.Now).Split('/');
-            string[] checkTime = PlayerPrefs.GetString("GateTime").Split('/');
+            // The date part (MM/dd/yyyy) of the current time, written in the invariant culture, is
+            // compared with that of GateTime.
+            string[] time = System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture).Split(' ');
+            string[] checkTime = PlayerPrefs.GetString("GateTime").Split(' ');
 
             if(checkTime==null)
             {
                 return;
             }
 
-            Debug.Log("현재 날짜 : " + time[1]);
-            Debug.Log("저장된 날짜 : " + checkTime[1]);
+            Debug.Log("현재 날짜 : " + time[0]);
+            Debug.Log("저장된 날짜 : " + checkTime[0]);
 
-            // Both gates open together when the fields match.
-            if (time[1] == checkTime[1])
+            // Both gates open together when the dates match.
+            if (time[0] == checkTime[0])
             {
                 Destroy(gateLockAmaimon);
                 Destroy(gateLockBeuloselliang);

@@ -887,10 +887,10 @@ public class PlayerStats : MonoBehaviour
     	            
     public void GateTimer() {
         this.EtcReset();
-        // The time is kept in etc[0] and in PlayerPrefs "GateTime" as local-culture DateTime
-        // strings.
+        // The time is kept in etc[0] as a local-culture DateTime string and in PlayerPrefs
+        // "GateTime" as an invariant-culture one (MM/dd/yyyy HH:mm:ss).
         this.etc[0] = "" + System.DateTime.Now;
-        PlayerPrefs.SetString("GateTime", "" + System.DateTime.Now);
+        PlayerPrefs.SetString("GateTime", System.DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture));
     }
 
     public void IsDead(bool i) {

@@ -34,19 +34,19 @@ public class QuestManager : QuestList {
 	
 	public void ShowBoard()
 	{
-		// Takes the second '/'-separated field of the current date text. Its position depends on
-		// the device's date format.
-		string[] timeTemp = (string.Empty+DateTime.Now).Split('/');
+		// Takes the date part (MM/dd/yyyy) of the current time, written in the invariant culture
+		// whatever the device's date format.
+		string[] timeTemp = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture).Split(' ');
 		string tempTime = PlayerPrefs.GetString("QuestMakeTime");
 
-		Debug.Log("현재 날짜 : " + timeTemp[1]);
+		Debug.Log("현재 날짜 : " + timeTemp[0]);
 		Debug.Log("저장된 날짜 : " + tempTime);
 		
 		// A new value (or the first run) clears every slot's done state and draws a fresh board.
 		// Otherwise the saved board is reused.
-		if(tempTime == null || tempTime != timeTemp[1])
+		if(tempTime == null || tempTime != timeTemp[0])
 		{
-			tempTime = timeTemp[1];
+			tempTime = timeTemp[0];
 			PlayerPrefs.SetString("QuestMakeTime",tempTime);
 			
 			for(int i=0; i<doneQuest.Length; i++)

@@ -137,8 +137,16 @@ public class SaveManager : MonoBehaviour
 
     void WaitToMuch()
     {
+        // A load that waited too long drops the stuck request and opens the saved game again.
+        if (saveOrderValue == "Load")
+        {
+            LoadAgain();
+            return;
+        }
+
         Debug.Log("WaitToMuch : 퀵 세이브를 실행 합니다.");
         QuickSave();
+        isSaveing = false;
 
         if (callbackOrder == "Scene")
         {
@@ -173,12 +181,26 @@ public class SaveManager : MonoBehaviour
             PlayerPrefs.SetString("Data", Convert.ToBase64String(saveData));
 
             Debug.Log("구글 세이브 일반");
-            SaveGame(game, saveData, ts);
+            if (status == SavedGameRequestStatus.Success)
+            {
+                SaveGame(game, saveData, ts);
+            }
+            else
+            {
+                OnSavedGameWritten(status, game);
+            }
         }
         else if (saveOrderValue == "Load")
         {
             Debug.Log("구글에서 로딩을 시작합니다.");
-            LoadGameData(game);
+            if (status == SavedGameRequestStatus.Success)
+            {
+                LoadGameData(game);
+            }
+            else
+            {
+                OnSavedGameDataRead(status, null);
+            }
         }
     }
 
@@ -263,6 +285,7 @@ public class SaveManager : MonoBehaviour
                 Debug.Log("다음 퀵 세이브 데이터는 초기화된 데이터로 준비 됩니다.");
                 DataSetupFirst();
                 load_Massage.SendMessage("StartNewGame", SendMessageOptions.DontRequireReceiver);
+                isLoading = false;
                 return;
             }
 
@@ -276,7 +299,7 @@ public class SaveManager : MonoBehaviour
         else
         {
             GooglePlayGames.OurUtils.Logger.d("Root : Load Fail_2");
-            Load();
+            // isLoading stays set, so WaitForLoadToMuch, started with this load, loads again later.
         }
     }
 

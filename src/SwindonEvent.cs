@@ -29,16 +29,15 @@ public class SwindonEvent : MonoBehaviour {
 			if (PlayerStats.instance.etc [0] == null && PlayerStats.instance.etc [1] == null) {
 				return;
 			}
-			// Splits the current DateTime text on '/' and compares only the second field against
-			// the stored "GateTime" string; the field's meaning depends on the device culture's
-			// date format.
-			string[] tempTime = (string.Empty + System.DateTime.Now).Split ('/');
-			string[] gateTime = PlayerPrefs.GetString ("GateTime").Split ('/');
+			// Compares the date part (MM/dd/yyyy) of the current time, written in the invariant
+			// culture, against that of the stored "GateTime" string.
+			string[] tempTime = System.DateTime.Now.ToString (System.Globalization.CultureInfo.InvariantCulture).Split (' ');
+			string[] gateTime = PlayerPrefs.GetString ("GateTime").Split (' ');
 			if(gateTime == null) {return;}
-			Debug.Log ("현재 날짜 : " + tempTime[1]);
-			Debug.Log ("저장된 날짜 : " + gateTime[1]);
+			Debug.Log ("현재 날짜 : " + tempTime[0]);
+			Debug.Log ("저장된 날짜 : " + gateTime[0]);
 			//현재 날짜와 저장된 날짜가 같으면
-			if (tempTime [1] == gateTime [1]) {
+			if (tempTime [0] == gateTime [0]) {
 				Destroy (gateLockLeviathan);
 				Destroy (gateLockSalisbury);
 				

@@ -1,6 +1,6 @@
 // Stands in for the Google Play Games plugin (GooglePlayGames): sign-in always succeeds; saved games
-// are files under Application.persistentDataPath/SavedGames that keep the committed bytes;
-// achievements and scores are recorded in memory and printed.
+// are files under Application.persistentDataPath/SavedGames that keep the committed bytes (a test may
+// make the next opens fail); achievements and scores are recorded in memory and printed.
 using System;
 using System.Collections.Generic;
 using System.IO;
@@ -21,6 +21,10 @@ namespace GooglePlayGames
         readonly Dictionary<string, long> scores = new Dictionary<string, long>();
 
         public static bool DebugLogEnabled { get; set; }
+
+        // A test's switch: the next this many saved-game opens fail as with no connection, answering
+        // TimeoutError and no game.
+        public static int SavedGameFailures { get; set; }
 
         public static PlayGamesPlatform Instance
         {
@@ -190,7 +194,7 @@ namespace GooglePlayGames.BasicApi
 
 namespace GooglePlayGames.BasicApi.SavedGame
 {
-    public enum SavedGameRequestStatus { Success }
+    public enum SavedGameRequestStatus { Success, TimeoutError }
 
     public enum ConflictResolutionStrategy { UseLongestPlaytime }
 
@@ -257,6 +261,13 @@ namespace GooglePlayGames.BasicApi.SavedGame
         public void OpenWithAutomaticConflictResolution(string filename, DataSource source, ConflictResolutionStrategy resolutionStrategy,
             Action<SavedGameRequestStatus, ISavedGameMetadata> callback)
         {
+            if (PlayGamesPlatform.SavedGameFailures > 0)
+            {
+                PlayGamesPlatform.SavedGameFailures--;
+                Debug.Log("PlayGames: saved game " + filename + " not opened, no connection");
+                callback(SavedGameRequestStatus.TimeoutError, null);
+                return;
+            }
             Debug.Log("PlayGames: saved game " + filename + " opened");
             callback(SavedGameRequestStatus.Success, new SavedGameMetadata(filename));
         }

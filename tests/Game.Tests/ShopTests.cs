@@ -1,5 +1,6 @@
 // The village services (issue 6): shops, bank, inn, cathedral, augur, diamonds, the start pack,
 // quests and NPC talks, entered through the doors and NPCs of Bellpunteu.
+using System.Globalization;
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;
@@ -213,7 +214,12 @@ public class ShopTests : GameTest
 		Do("tap Canvas DiaLogTouch", "untouch Player QuestNPC");
 		Assert.Equal(0, ps.Gold);
 
-		Use("QuestBoard");
+		// A device whose dates are written with dots.
+		CultureInfo culture = CultureInfo.CurrentCulture;
+		CultureInfo dotted = (CultureInfo)CultureInfo.InvariantCulture.Clone();
+		dotted.DateTimeFormat.DateSeparator = ".";
+		CultureInfo.CurrentCulture = dotted;
+		try { Use("QuestBoard"); } finally { CultureInfo.CurrentCulture = culture; }
 		Assert.Null(Find("QuestAskWindow"));
 		QuestSlot[] slots = Enumerable.Range(0, 8).Select(i => Find("QuestSlot_" + i).GetComponent<QuestSlot>()).ToArray();
 		QuestSlot slot = slots.First(q => q.qm.questList[q.quest_Number, 5] == "Gold");

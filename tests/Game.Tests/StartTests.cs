@@ -1,4 +1,5 @@
 // The start (issue 4): boot to the menu, new game, continue, and the intro.
+using GooglePlayGames;
 using UnityEngine;
 using Xunit;
 
@@ -61,9 +62,16 @@ public class StartTests : GameTest
 	public void AnUnreadableCloudSaveStartsANewGame()
 	{
 		Boot();
-		Do("tap MainManager LoadGame");
+		PlayGamesPlatform.SavedGameFailures = 1;
+		Do("tap MainManager LoadGame", "wait 1");
+		Assert.Empty(Find("Ani").GetComponent<Animator>().Triggers);
+		Assert.Equal(Localization.instance.Get("Loading2"), TextOf("System_Text"));
+		Do("wait 120");
 		Assert.Contains("StartAni", Find("Ani").GetComponent<Animator>().Triggers);
 		Assert.Equal(1, PlayerPrefs.GetInt("FirstStart"));
+		Do("wait 121");
+		Assert.Single(Find("Ani").GetComponent<Animator>().Triggers);
+		Assert.Single(Engine.Output, l => l.StartsWith("PlayGames: saved game LoniaSaga read"));
 	}
 
 	[Fact]

@@ -1,4 +1,5 @@
 // The shared player prefab and the villages (issue 5).
+using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
 using Xunit;
@@ -195,7 +196,10 @@ public class VillageTests : GameTest
 		Assert.Equal("Bellpunteu", Engine.LoadedLevel);
 		Assert.Equal(123, Ps.Gold);
 		Assert.DoesNotContain(Ps.itemStorage, i => i.Name == "TownReturnScroll");
+		PlayGamesPlatform.SavedGameFailures = 1;
 		Do("tap Canvas But_OnClick_Menu", "tap Panel_Menu SaveGame");
+		Assert.DoesNotContain(Engine.Output, l => l.StartsWith("PlayGames: saved game ") && l.Contains(" committed"));
+		Do("tap Panel_Menu SaveGame");
 		Assert.Contains(Engine.Output, l => l.StartsWith("PlayGames: saved game ") && l.Contains(" committed"));
 		PlayerPrefs.DeleteAll();
 		Continue();
