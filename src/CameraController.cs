@@ -83,7 +83,7 @@ public class CameraController : MonoBehaviour
 		targetX=transform.position.x;
 		targetY=transform.position.y;
 
-		// Both branches set smoothSpeed, so the Y result below overwrites the X result.
+		// Both branches set smoothSpeed; the X result is kept in speedX before the Y branch sets it.
 		if(CheckXMargin())
         {
             // Outside the margin the speed sits close to the fast value, because the Lerp factor
@@ -94,6 +94,7 @@ public class CameraController : MonoBehaviour
         {
             smoothSpeed = Mathf.Lerp(xSmooth, xFast, speedTime * Time.deltaTime);
         }
+        float speedX = smoothSpeed;
 
 		if(CheckYMargin())
         {
@@ -104,10 +105,10 @@ public class CameraController : MonoBehaviour
             smoothSpeed = Mathf.Lerp(ySmooth, yFast, speedTime * Time.deltaTime);
         }
 
-        // With smoothSpeed 10 and a 0.02 step, the camera closes 20% of the gap each step.
+        // With a speed of 10 and a 0.02 step, the camera closes 20% of the gap each step.
         targetX = Mathf.Lerp (transform.position.x, 
                               camerPoint.position.x, 
-                              smoothSpeed*Time.deltaTime);
+                              speedX*Time.deltaTime);
 
         targetY = Mathf.Lerp (transform.position.y,
                               camerPoint.position.y,

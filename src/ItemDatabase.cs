@@ -369,10 +369,6 @@ public class ItemDatabase : MonoBehaviour
         return itemSlot;
     }
 
-    /// <summary>
-    /// The armor slot is destroyed five seconds after it is built. Anything that keeps a reference
-    /// to it, such as the storage array, holds it only until then.
-    /// </summary>
     private ItemSlot SetArmorData(int i)
     {
         ItemSlot itemSlot = new ItemSlot();
@@ -383,8 +379,6 @@ public class ItemDatabase : MonoBehaviour
         itemSlot.Type = armorInfo[i, 2];
         itemSlot.ItemValue = System.Convert.ToInt32(armorInfo[i, 3]);
         itemSlot.Price = System.Convert.ToInt32(armorInfo[i, 4]);
-
-        Destroy(itemSlot, 5f);
 
         return itemSlot;
     }

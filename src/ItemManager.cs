@@ -74,11 +74,8 @@ public class ItemManager : MonoBehaviour
         tempItemStore[tempItemStore.Length - 1] = createdItem;
         ps.itemStorage = tempItemStore;
 
-        // new add item sorting and destroy temp
+        // new add item sorting
         ItemSorting();
-        // Destroys the slot object that has just been stored in the array, so the stored entry
-        // refers to a destroyed object.
-        Destroy(createdItem);
     }
 
     // execute inventory sorting
@@ -164,7 +161,8 @@ public class ItemManager : MonoBehaviour
             ps.itemStorage[i].SlotNumber = i;
         }
 
-        //update quick slot count
+        //update quick slot count (0 when its stack was used up and dropped above)
+        UIManager.instance.QuickSlotCountSlot(0);
         for(int i = 0; i < ps.itemStorage.Length;i++)
         {
             // Keeps the quick slot count in step with the stack whose name is selected there.

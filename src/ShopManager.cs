@@ -529,6 +529,7 @@ public class ShopManager : MonoBehaviour {
     public void OnClick_Shop_Buy() {
         otherTap = true;
         menuType = "Buy";
+        selectNumber = -1;
         sound.ButSound("Click");
         CloseOther();
         shop_ItemView.SetActive(true);
@@ -542,6 +543,7 @@ public class ShopManager : MonoBehaviour {
     public void OnClick_ToolShop_Sell() {
         otherTap = true;
         menuType = "Sell";
+        selectNumber = -1;
         sound.ButSound("Click");
         CloseOther();
         shop_ItemView.SetActive(true);
@@ -577,6 +579,7 @@ public class ShopManager : MonoBehaviour {
 
     public void OnClick_Upgrade() {
         menuType = "Upgrade";
+        selectNumber = -1;
         sound.ButSound("Click");
 
         CloseOther();
@@ -993,8 +996,9 @@ public class ShopManager : MonoBehaviour {
 
     public void OnClick_Paid() {
         sound.ButSound("Click");
-        // selectNumber is -1 after leaving a submenu, after a sale and after an upgrade; the
-        // prompt here covers only the tool and item shops.
+        // selectNumber is -1 until an item is picked in the open buy, sell or upgrade view, and
+        // again after leaving a submenu, after a sale and after an upgrade; the prompt here covers
+        // only the tool and item shops.
         if (selectNumber == -1) {
             switch (shopType) {
                 case "ToolShop":
@@ -1162,7 +1166,6 @@ public class ShopManager : MonoBehaviour {
                 // Sorting and saving right after the loss commit the destroyed item immediately,
                 // so reloading cannot bring it back.
                 PlayerStats.instance.itemStorage[selectNumber].Count--;
-                GoogleDataManager.instance.Achievement("Upgrade");
                 ItemManager.instance.ItemSorting();
                 selectNumber = -1;
                 SaveManager.instance.Save();

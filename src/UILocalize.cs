@@ -29,24 +29,25 @@ public class UILocalize : MonoBehaviour
 
 
     /// <summary>
-    /// Localize the widget on enable, but only if it has been started already.
+    /// Localize the widget on enable, but only if it has been started already and its text is not
+    /// yet in the current language, so text set by code or joined by LocalizeAdd stays.
     /// </summary>
     void OnEnable()
     {
-        if (mStarted && Localization.instance != null)
+        if (mStarted && doNotLocalize == false && Localization.instance != null && mLanguage != Localization.instance.currentLanguage)
         {
             Localize();
         }
     }
 
     /// <summary>
-    /// Localize the widget on start.
+    /// Localize the widget on start, unless its text was already filled in the current language.
     /// </summary>
     void Start()
     {
         mStarted = true;
         msg = GetComponent<Text>();
-        if (doNotLocalize == false && Localization.instance != null) Localize();
+        if (doNotLocalize == false && Localization.instance != null && mLanguage != Localization.instance.currentLanguage) Localize();
     }
 
     public bool dialog;
@@ -135,8 +136,9 @@ public class UILocalize : MonoBehaviour
         }
 
         msg.text = val;
-        // Shown at once even in dialog mode, and mLanguage is not updated here.
+        // Shown at once even in dialog mode.
         msg.text = msg.text.Replace("/", "\n");
+        mLanguage = loc.currentLanguage;
     }
 
     public void LocalizeAddToItem(string item)
@@ -183,7 +185,7 @@ public class UILocalize : MonoBehaviour
                     index++;
                     msg.text += "\n";
                 }
-                msg.text += val[index];
+                if (index < val.Length) msg.text += val[index];
                 typingSound.Play();
 
                 index++;
@@ -217,7 +219,7 @@ public class UILocalize : MonoBehaviour
                     index++;
                     msg.text += "\n";
                 }
-                msg.text += val[index];
+                if (index < val.Length) msg.text += val[index];
 
                 index++;
             }

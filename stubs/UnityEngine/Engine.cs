@@ -284,7 +284,7 @@ namespace UnityEngine
 
 		static void DestroyComponent(Component c)
 		{
-			if (c.destroyed || c.gameObject == null) return;
+			if (c.destroyed || c.gameObject == null) { c.destroyed = true; return; }
 			if (c is MonoBehaviour mb && mb.awoken)
 			{
 				if (mb.enabled && mb.gameObject.activeInHierarchy) Call(mb, "OnDisable", false, null);

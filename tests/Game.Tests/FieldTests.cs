@@ -241,8 +241,8 @@ public class FieldTests : GameTest
 		foreach (string tag in new[] { "Supplies", "Weapon", "Armor", "Shield", "Event" })
 			foreach (GameObject g in GameObject.FindGameObjectsWithTag(tag)) if (g.transform.position == at) item = g;
 		string name = item.name;
-		Do("touch Body " + name);
-		Assert.Contains(Ps.itemStorage, i => i.Name == name);
+		Do("touch Body " + name, "wait 0.1");
+		Assert.Contains(Ps.itemStorage, i => i.Name == name && i != null);
 		Assert.Null(Find(name));
 		GameObject coin = CoinManager.instance.useCoin;
 		Do("touch Body " + coin.name);

@@ -32,6 +32,9 @@ public class ShopTests : GameTest
 		Assert.Equal(L("Shop_Name_Tool"), TextOf("Shop_Labal_Text"));
 		Do("tap Panel_Shop OnClick_Shop_Buy");
 		Assert.Equal(25, Find("Shop_Content").transform.childCount);
+		Do("tap Panel_Shop OnClick_Paid");
+		Assert.Equal(L("ToolShop_NoSelected"), Said());
+		Assert.Equal(200, ps.Gold);
 		Do("tap 1 Selected");
 		Assert.Equal("100", TextOf("Shop_Paid_Price"));
 		Do("tap Panel_Shop OnClick_Paid");
@@ -55,6 +58,9 @@ public class ShopTests : GameTest
 		Do("tap 1 Selected", "tap Panel_Shop OnClick_Paid", "tap 1 Selected", "tap Panel_Shop OnClick_Paid");
 		Assert.Equal(L("ItemShop_NotEnoughMoney"), Said());
 		Assert.Equal(10, ps.Gold);
+		Assert.Equal(1, CountOf("RedPotion"));
+		Do("tap Panel_Shop OnClick_ToolShop_Sell", "tap " + System.Array.FindIndex(ps.itemStorage, i => i.Name == "RedPotion") + " Selected", "tap Panel_Shop OnClick_Shop_Buy", "tap Panel_Shop OnClick_Paid");
+		Assert.Equal(L("ItemShop_NoSelected"), Said());
 		Assert.Equal(1, CountOf("RedPotion"));
 	}
 
@@ -219,11 +225,15 @@ public class ShopTests : GameTest
 		QuestSlot slot = slots.First(q => q.qm.questList[q.quest_Number, 5] == "Gold");
 		string[] row = Enumerable.Range(0, 7).Select(c => slot.qm.questList[slot.quest_Number, c]).ToArray();
 		Assert.Equal(L(row[1]), slot.quest_Name.GetComponent<Text>().text);
-		Do("tap " + slot.name + " Select", "tap Panel_Quest OnClick_SelectQuest", "untouch Player QuestBoard");
+		Assert.Equal(L(row[5]) + " : " + row[6], slot.quest_ComValue.GetComponent<Text>().text);
+		Do("tap " + slot.name + " Select");
+		string info = TextOf("Select_Info");
+		Do("tap Panel_Quest OnClick_SelectQuest", "untouch Player QuestBoard");
 		Assert.Null(Find("Panel_Quest"));
 		Assert.Equal(L("SelectNewQuest"), TextOf("Text_ShowMsg"));
 		Assert.Equal(new object[] { slot.quest_Number, row[1], 0, int.Parse(row[3]) }, new object[] { ps.quest_Number, ps.quest_MonsterName, ps.quest_Count, ps.quest_MaxCount });
 		Use("QuestBoard");
+		Assert.Equal(info, TextOf("Select_Info"));
 		Do("tap " + slots.First(q => q != slot).name + " Select", "tap Panel_Quest OnClick_SelectQuest");
 		Assert.NotNull(Find("QuestAskWindow"));
 		Do("tap Panel_Quest HideAskWindow", "tap Canvas CloseMenu", "untouch Player QuestBoard");

@@ -81,11 +81,12 @@ public class VillageTests : GameTest
 		NewGame();
 		Give("Leather", "Wood", "RedPotion");
 		Ps.Health = 10;
-		Do("tap Canvas But_OnClick_Menu", "tap Panel_Menu OpenInventory", "tap 1 Selected");
+		Do("wait 6", "tap Canvas But_OnClick_Menu", "tap Panel_Menu OpenInventory", "tap 1 Selected");
 		Assert.Equal(L("Leather"), TextOf("Inventory_ImageBigSize_TextName"));
 		Assert.Equal(L("ToolTip_Leather").Replace("/", "\n"), TextOf("Inventory_Text_ToolTip"));
 		Do("tap Panel_Menu UseItem", "tap 0 Selected", "tap Panel_Menu UseItem", "tap 2 Selected", "tap Panel_Menu UseItem");
 		Assert.True(Ps.armor.IsUse && Ps.weapon.IsUse && Ps.shield.IsUse);
+		Assert.True(Ps.armor != null && Ps.shield != null);
 		Assert.Equal("use", Find("2").GetComponentInChildren<Text>().text);
 		Do("tap Panel_Menu OpenStats");
 		Assert.Equal("3", TextOf("Stats_Text_ATKValue"));
