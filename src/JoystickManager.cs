@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 
 /// <summary>
 /// Places a joystick at the first touch inside the left half of the screen and turns the drag from
@@ -59,7 +60,7 @@ public class JoystickManager : MonoBehaviour {
         }
     }
 
-    void Start()
+    IEnumerator Start()
     {
         // Only touches whose position lies in the left half count; touches on the right half are
         // ignored.
@@ -69,18 +70,21 @@ public class JoystickManager : MonoBehaviour {
         joyArrow = GameObject.Find("JoyOn").GetComponentsInChildren<Image>();
         nonDynamicPos.Set(Screen.width/5, Screen.height/4);
 
+        // Each wait gives the frame back, so the awaited scripts can still run.
         while (true)
         {
             ps = PlayerStats.instance;
             if (ps != null)
                 break;
+            yield return null;
         }
 
         while (true)
         {
             pm = PlayerManager.instance;
-            if (ps != null)
+            if (pm != null)
                 break;
+            yield return null;
         }
         Reset();
     }

@@ -1,5 +1,6 @@
 using UnityEngine;
 using UnityEngine.UI;
+using System.Collections;
 
 public class MenuManager : MonoBehaviour
 {
@@ -16,20 +17,22 @@ public class MenuManager : MonoBehaviour
             GameObject.DontDestroyOnLoad(this.gameObject);
         }
 
-        // PlayerStast 로드 대기
-        while (true)
-        {
-            ps = PlayerStats.instance;
-            if (ps != null)
-                break;
-        }
         // SoundManger 로드
         sound = SoundManager.instance;
     }
 
     // Start is called before the first frame update
-    void Start()
+    IEnumerator Start()
     {
+        // PlayerStast 로드 대기
+        // Awake cannot wait, so Start waits here, giving the frame back each time.
+        while (true)
+        {
+            ps = PlayerStats.instance;
+            if (ps != null)
+                break;
+            yield return null;
+        }
         // Links must be found before OpenStats uses them. GameObject.Find sees only active
         // objects, so every named object has to be active at this point.
         ObjectLink();

@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -175,7 +176,7 @@ public class PlayerManager : MonoBehaviour
     }
 
     //초기화 작업 실행 코드
-    void Start()
+    IEnumerator Start()
     {
         Debug.Log("Root : PlayerManager GameObject Find"); 
 
@@ -267,6 +268,8 @@ public class PlayerManager : MonoBehaviour
                 Debug.Log("Root : Problem_2");
                 break;
             }
+            // Each wait gives the frame back, so the stats script can still run.
+            yield return null;
         }
 
         //예외처리

@@ -114,16 +114,20 @@ public class UIManager : MonoBehaviour
         UILink();
     }
 
-    private void Start()
+    private IEnumerator Start()
     {
         panel_Menu.SetActive(true);
         while (true)    //플레이어 스태거에서 초기화될 때까지 기다림
         {
+            // An unassigned ps is taken from the stats instance; each wait gives the frame back.
+            if (ps == null)
+                ps = PlayerStats.instance;
             if (ps != null)
             {
                 InitUI();
                 break;
             }
+            yield return null;
         }
         CloseMenu_NoSound();
         Debug.Log("Root : UIManager GameObject Finshed");
