@@ -1146,15 +1146,15 @@ public class PlayerManager : MonoBehaviour
     {
         Debug.Log("Finshed");
         ui.OnController();
-        // EventFlow values of 5, 10 and 15 grant different magic. Each one spawns the currently
-        // selected magic prefab, as a demonstration of the new spell.
+        // EventFlow values of 5, 10 and 15 grant different magic. Each one spawns the prefab of
+        // that new spell (0, 1 or 2), whatever magic is selected, as a demonstration of it.
         if (ps.EventFlow == 5)
         {
             ui.ShowMsg("GetLeviathan");
             GameObject objMagic;
             Vector3 point_Pos = new Vector3(attackPoint.position.x, transform.position.y, 0f);
 
-            objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+            objMagic = Instantiate(ItemDatabase.instance.magicObject[0], point_Pos, Quaternion.identity) as GameObject;
 
             objMagic.SendMessage("Flip", facingRight, SendMessageOptions.DontRequireReceiver);
             SaveManager.instance.Save();
@@ -1171,7 +1171,7 @@ public class PlayerManager : MonoBehaviour
             //동일 Object가 없는 경우와 있는 경우 나눠서 실행해야 함
             if (GameObject.Find("Magic_AmaimonObject(Clone)") == null)
             {
-                objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+                objMagic = Instantiate(ItemDatabase.instance.magicObject[1], point_Pos, Quaternion.identity) as GameObject;
             }
             else
             {
@@ -1197,7 +1197,7 @@ public class PlayerManager : MonoBehaviour
             //동일 Object가 없는 경우와 있는 경우 나눠서 실행해야 함
             if (GameObject.Find("JebulCutter(Clone)") == null)
             {
-                objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+                objMagic = Instantiate(ItemDatabase.instance.magicObject[2], point_Pos, Quaternion.identity) as GameObject;
                 if (GameObject.Find("MonsterManager") == null)
                 {//Monster Manger가 없다면
                     GameObject Manager = new GameObject();
@@ -1225,7 +1225,7 @@ public class PlayerManager : MonoBehaviour
                 //새로 생성하는 연산 작동
                 if (isObjMagicNull == false)
                 {
-                    objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+                    objMagic = Instantiate(ItemDatabase.instance.magicObject[2], point_Pos, Quaternion.identity) as GameObject;
                     objMagic.transform.parent = GameObject.Find("MonsterManager").transform;
                 }
             }

@@ -173,6 +173,7 @@ public class AdventureTests : GameTest
 	{
 		TravelTo("Amaimon", 9, "Salisbury");
 		Ps.HealthMax = Ps.Health = 200;
+		Ps.magic_have[0] = true;
 		Do("tap BossEvent SetupGauge", "wait 2", "tap BossEvent CameraBack");
 		Assert.Null(Find("Boss_Camera"));
 		Assert.Equal(700, Find("BossHealthGauge").GetComponent<Slider>().value);
@@ -184,6 +185,9 @@ public class AdventureTests : GameTest
 		Do("wait 0.5", "tap Player Attack", "wait 6");
 		Assert.Equal(10, Ps.EventFlow);
 		Assert.Equal(1, Ps.Magic_Select);
+		// The Leviathan magic chosen in the menu while the win plays: the new spell is still the one shown.
+		Do("tap Canvas But_OnClick_Menu", "tap Panel_Menu OpenMagic", "tap Magic_Slot_Leviathan Select", "tap Panel_Menu MagicSelect", "tap Canvas CloseMenu");
+		Assert.Equal(0, Ps.Magic_Select);
 		Do("tap Player WinEventFinshed");
 		Assert.NotNull(Find("Magic_AmaimonObject(Clone)"));
 		Do("wait 10");
