@@ -53,8 +53,8 @@ public class MenuManager : MonoBehaviour
     // 인벤토리 슬롯 생성 리스트입니다
     private GameObject[] slotList;
 
-    // 선택된 슬롯의 넘버입니다( 사용/장착, 버리기 사용 )
-    public int selectedSlotNumber = 0;
+    // 선택된 슬롯의 넘버입니다( 사용/장착, 버리기 사용 ), -1 while no slot is selected
+    public int selectedSlotNumber = -1;
 
     // 캐쉬 슬롯 선택을 담당하는 변수입니다
     public string cashSlotNumber = string.Empty;
@@ -784,9 +784,8 @@ public class MenuManager : MonoBehaviour
     /// </summary>
     public void ResetInvBigImage()
     {
-        // Slot 0 is also a real slot, so "nothing selected" is shown only by the cleared image and
-        // texts.
-        selectedSlotNumber = 0;
+        // -1 means no slot is selected, together with the cleared image and texts.
+        selectedSlotNumber = -1;
         inv_Image_BigSize.color = Color.clear;
         inv_TextName.key = "textNull";
         inv_Text_Tooltip.key = "textNull";
@@ -802,20 +801,24 @@ public class MenuManager : MonoBehaviour
     /// </summary>
     public void UseItem() // 버튼 연결
     {
-        // With an empty storage there is nothing to use. The tooltip is set, and the reset that
-        // follows clears the selection and its texts.
+        // With an empty storage there is nothing to use. The reset clears the selection and its
+        // texts, and the tooltip then says so.
         if (ps.itemStorage.Length <= 0)
         {
+            ResetInvBigImage();
             inv_Text_Tooltip.key = "NoMoreItem";
             inv_Text_Tooltip.Localize();
-            ResetInvBigImage();
             return;
         }
 
+        // With no slot selected nothing is used.
+        if (selectedSlotNumber < 0)
+            return;
+
         ItemManager.instance.ApplyItemOptions(selectedSlotNumber);
 
-        // After use the selection goes back to slot 0 with the big image hidden, so the next press
-        // needs a fresh pick.
+        // After use no slot is selected and the big image is hidden, so the next press needs a
+        // fresh pick.
         ResetInvBigImage();
     }
     #endregion

@@ -84,7 +84,11 @@ public class VillageTests : GameTest
 		Do("tap Canvas But_OnClick_Menu", "tap Panel_Menu OpenInventory", "tap 1 Selected");
 		Assert.Equal(L("Leather"), TextOf("Inventory_ImageBigSize_TextName"));
 		Assert.Equal(L("ToolTip_Leather").Replace("/", "\n"), TextOf("Inventory_Text_ToolTip"));
-		Do("tap Panel_Menu UseItem", "tap 0 Selected", "tap Panel_Menu UseItem", "tap 2 Selected", "tap Panel_Menu UseItem");
+		// A second press without a new pick uses nothing: slot 0's sword stays off.
+		Do("tap Panel_Menu UseItem", "tap Panel_Menu UseItem");
+		Assert.True(Ps.armor.IsUse);
+		Assert.False(Ps.weapon.IsUse);
+		Do("tap 0 Selected", "tap Panel_Menu UseItem", "tap 2 Selected", "tap Panel_Menu UseItem");
 		Assert.True(Ps.armor.IsUse && Ps.weapon.IsUse && Ps.shield.IsUse);
 		Assert.Equal("use", Find("2").GetComponentInChildren<Text>().text);
 		Do("tap Panel_Menu OpenStats");
