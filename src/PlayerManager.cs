@@ -624,7 +624,8 @@ public class PlayerManager : MonoBehaviour
                 }
             }
             //NPC에게 말을 걸기 위한 방식 Gate와 다름
-            if (dialogKey != null)
+            // An empty key list, like no list, means there is no one to talk to.
+            if (dialogKey != null && dialogKey.Length > 0)
             {
                 JoystickManager.instance.Reset();
                 try
@@ -1375,11 +1376,11 @@ public class PlayerManager : MonoBehaviour
         //사망 시 경험치는 보관 후 0으로, 골드는 절반을 잃음
         PlayerStats.instance.LostExp = PlayerStats.instance.Exp;
         PlayerStats.instance.Exp = 0;
-        // Gold is halved with rounding, and the lost amount is stored with the same rounding.
-        // Example: 7 gold gives Player_Lost_Gold 4 and leaves Gold 4, so a revive brings back 8,
-        // one more than the player had before death.
+        // The lost half is rounded and taken off the gold, so the two parts add up to the old
+        // amount. Example: 7 gold gives Player_Lost_Gold 4 and leaves Gold 3, so a revive brings
+        // back 7.
         PlayerStats.instance.Player_Lost_Gold = Mathf.Round((float)PlayerStats.instance.Gold / 2f);
-        PlayerStats.instance.Gold = Mathf.Round((float)PlayerStats.instance.Gold / 2f);
+        PlayerStats.instance.Gold -= PlayerStats.instance.Player_Lost_Gold;
         // The revive prompt is delayed by five seconds. Time.timeScale is set to 1 above, so the
         // Invoke timer runs even if the game had been paused.
         Invoke("AskRevive", 5);//5초 후 AskRevive()호출
