@@ -1147,6 +1147,9 @@ public class PlayerManager : MonoBehaviour
     {
         Debug.Log("Finshed");
         ui.OnController();
+        // A dungeon boss grants no magic, so its win shows none, whatever the EventFlow.
+        if (ps.Stage == "Dungeon")
+            return;
         // EventFlow values of 5, 10 and 15 grant different magic. Each one spawns the prefab of
         // that new spell (0, 1 or 2), whatever magic is selected, as a demonstration of it.
         if (ps.EventFlow == 5)

@@ -265,11 +265,15 @@ public class AdventureTests : GameTest
 		Assert.StartsWith("Dungeon_", Engine.LoadedLevel);
 		Assert.Null(Find("Bellpunteu"));
 		Assert.Null(Find("RewardBox"));
+		Ps.EventFlow = 15;
 		int flow = Ps.EventFlow;
 		Ps.Player_Base_ATK = 9000;
 		Do("tap BossEvent SetupGauge", "wait 2", "tap BossEvent CameraBack", "move Player 3.5 0", "tap Player Attack", "wait 6");
 		Assert.Equal(flow, Ps.EventFlow);
 		Assert.False(Ps.magic_have[0] || Ps.magic_have[1]);
+		// Past the story's end the dungeon win still shows no spell: it grants none.
+		Do("tap Player WinEventFinshed");
+		Assert.Null(Find("JebulCutter(Clone)"));
 		Do("wait 10");
 		Assert.Null(Find("BossEvent"));
 		Assert.NotNull(Find("RewardBox"));
