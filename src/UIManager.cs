@@ -1189,7 +1189,8 @@ public class UIManager : MonoBehaviour
     }
 
     /// <summary>
-    /// Only the first BlueKey slot found is consumed. This lock needs no Crystal and makes no save.
+    /// One BlueKey is taken from the first BlueKey slot found. This lock needs no Crystal and makes
+    /// no save.
     /// </summary>
     public void DungeonLock()
     {
@@ -1203,7 +1204,7 @@ public class UIManager : MonoBehaviour
                 Destroy(GameObject.Find("DungeonLock_Green"));
                 SoundManager.instance.SoundEffect("Unlock");
                 ShowMsg("DungeonOpen");
-                PlayerStats.instance.itemStorage[i].Count = -1;
+                PlayerStats.instance.itemStorage[i].Count -= 1;
                 ItemManager.instance.ItemSorting();
                 GameObject.Find("DungeonGate").GetComponent<BoxCollider2D>().enabled = true;
                 break;
@@ -1228,8 +1229,8 @@ public class UIManager : MonoBehaviour
                 Destroy(GameObject.Find("DungeonLock_Red"));
                 SoundManager.instance.SoundEffect("Unlock");
                 ShowMsg("DungeonBossOpen");
-                // Unlike the other locks, this takes one key off the count instead of setting the
-                // count to -1.
+                // Like DungeonLock, and unlike the YellowKey locks, this takes one key off the
+                // count instead of setting the count to -1.
                 PlayerStats.instance.itemStorage[i].Count -= 1;
                 ItemManager.instance.ItemSorting();
                 GameObject.Find("DungeonBossGate").GetComponent<BoxCollider2D>().enabled = true;

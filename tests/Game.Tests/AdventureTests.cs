@@ -237,6 +237,12 @@ public class AdventureTests : GameTest
 		Do("touch Bellpunteu Body", "tap Player ButPress_Use", "tap Canvas EventWindow_Yes", "wait 2");
 		Assert.Equal("Bellpunteu", Engine.LoadedLevel);
 		Assert.Equal(Find("GreenGate").transform.position, Find("Player").transform.position);
+		// With two keys the lock takes one.
+		ItemManager.instance.SetItem("Event", "BlueKey");
+		ItemManager.instance.SetItem("Event", "BlueKey");
+		Do("touch DungeonLock_Green Body", "tap Player ButPress_Use", "untouch DungeonLock_Green Body");
+		Assert.Null(Find("DungeonLock_Green"));
+		Assert.Equal(1, Ps.itemStorage.Single(i => i.Name == "BlueKey").Count);
 	}
 
 	[Fact]
