@@ -1,4 +1,5 @@
 using System;
+using System.Collections;
 using System.Collections.Generic;
 using UnityEngine;
 
@@ -175,7 +176,7 @@ public class PlayerManager : MonoBehaviour
     }
 
     //초기화 작업 실행 코드
-    void Start()
+    IEnumerator Start()
     {
         Debug.Log("Root : PlayerManager GameObject Find"); 
 
@@ -267,6 +268,8 @@ public class PlayerManager : MonoBehaviour
                 Debug.Log("Root : Problem_2");
                 break;
             }
+            // Each wait gives the frame back, so the stats script can still run.
+            yield return null;
         }
 
         //예외처리
@@ -621,7 +624,8 @@ public class PlayerManager : MonoBehaviour
                 }
             }
             //NPC에게 말을 걸기 위한 방식 Gate와 다름
-            if (dialogKey != null)
+            // An empty key list, like no list, means there is no one to talk to.
+            if (dialogKey != null && dialogKey.Length > 0)
             {
                 JoystickManager.instance.Reset();
                 try
@@ -1143,15 +1147,18 @@ public class PlayerManager : MonoBehaviour
     {
         Debug.Log("Finshed");
         ui.OnController();
-        // EventFlow values of 5, 10 and 15 grant different magic. Each one spawns the currently
-        // selected magic prefab, as a demonstration of the new spell.
+        // A dungeon boss grants no magic, so its win shows none, whatever the EventFlow.
+        if (ps.Stage == "Dungeon")
+            return;
+        // EventFlow values of 5, 10 and 15 grant different magic. Each one spawns the prefab of
+        // that new spell (0, 1 or 2), whatever magic is selected, as a demonstration of it.
         if (ps.EventFlow == 5)
         {
             ui.ShowMsg("GetLeviathan");
             GameObject objMagic;
             Vector3 point_Pos = new Vector3(attackPoint.position.x, transform.position.y, 0f);
 
-            objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+            objMagic = Instantiate(ItemDatabase.instance.magicObject[0], point_Pos, Quaternion.identity) as GameObject;
 
             objMagic.SendMessage("Flip", facingRight, SendMessageOptions.DontRequireReceiver);
             SaveManager.instance.Save();
@@ -1168,7 +1175,7 @@ public class PlayerManager : MonoBehaviour
             //동일 Object가 없는 경우와 있는 경우 나눠서 실행해야 함
             if (GameObject.Find("Magic_AmaimonObject(Clone)") == null)
             {
-                objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+                objMagic = Instantiate(ItemDatabase.instance.magicObject[1], point_Pos, Quaternion.identity) as GameObject;
             }
             else
             {
@@ -1194,7 +1201,7 @@ public class PlayerManager : MonoBehaviour
             //동일 Object가 없는 경우와 있는 경우 나눠서 실행해야 함
             if (GameObject.Find("JebulCutter(Clone)") == null)
             {
-                objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+                objMagic = Instantiate(ItemDatabase.instance.magicObject[2], point_Pos, Quaternion.identity) as GameObject;
                 if (GameObject.Find("MonsterManager") == null)
                 {//Monster Manger가 없다면
                     GameObject Manager = new GameObject();
@@ -1222,7 +1229,7 @@ public class PlayerManager : MonoBehaviour
                 //새로 생성하는 연산 작동
                 if (isObjMagicNull == false)
                 {
-                    objMagic = Instantiate(ItemDatabase.instance.magicObject[ps.Magic_Select], point_Pos, Quaternion.identity) as GameObject;
+                    objMagic = Instantiate(ItemDatabase.instance.magicObject[2], point_Pos, Quaternion.identity) as GameObject;
                     objMagic.transform.parent = GameObject.Find("MonsterManager").transform;
                 }
             }
@@ -1372,11 +1379,11 @@ public class PlayerManager : MonoBehaviour
         //사망 시 경험치는 보관 후 0으로, 골드는 절반을 잃음
         PlayerStats.instance.LostExp = PlayerStats.instance.Exp;
         PlayerStats.instance.Exp = 0;
-        // Gold is halved with rounding, and the lost amount is stored with the same rounding.
-        // Example: 7 gold gives Player_Lost_Gold 4 and leaves Gold 4, so a revive brings back 8,
-        // one more than the player had before death.
+        // The lost half is rounded and taken off the gold, so the two parts add up to the old
+        // amount. Example: 7 gold gives Player_Lost_Gold 4 and leaves Gold 3, so a revive brings
+        // back 7.
         PlayerStats.instance.Player_Lost_Gold = Mathf.Round((float)PlayerStats.instance.Gold / 2f);
-        PlayerStats.instance.Gold = Mathf.Round((float)PlayerStats.instance.Gold / 2f);
+        PlayerStats.instance.Gold -= PlayerStats.instance.Player_Lost_Gold;
         // The revive prompt is delayed by five seconds. Time.timeScale is set to 1 above, so the
         // Invoke timer runs even if the game had been paused.
         Invoke("AskRevive", 5);//5초 후 AskRevive()호출

@@ -173,6 +173,7 @@ public class AdventureTests : GameTest
 	{
 		TravelTo("Amaimon", 9, "Salisbury");
 		Ps.HealthMax = Ps.Health = 200;
+		Ps.magic_have[0] = true;
 		Do("tap BossEvent SetupGauge", "wait 2", "tap BossEvent CameraBack");
 		Assert.Null(Find("Boss_Camera"));
 		Assert.Equal(700, Find("BossHealthGauge").GetComponent<Slider>().value);
@@ -184,6 +185,9 @@ public class AdventureTests : GameTest
 		Do("wait 0.5", "tap Player Attack", "wait 6");
 		Assert.Equal(10, Ps.EventFlow);
 		Assert.Equal(1, Ps.Magic_Select);
+		// The Leviathan magic chosen in the menu while the win plays: the new spell is still the one shown.
+		Do("tap Canvas But_OnClick_Menu", "tap Panel_Menu OpenMagic", "tap Magic_Slot_Leviathan Select", "tap Panel_Menu MagicSelect", "tap Canvas CloseMenu");
+		Assert.Equal(0, Ps.Magic_Select);
 		Do("tap Player WinEventFinshed");
 		Assert.NotNull(Find("Magic_AmaimonObject(Clone)"));
 		Do("wait 10");
@@ -233,6 +237,12 @@ public class AdventureTests : GameTest
 		Do("touch Bellpunteu Body", "tap Player ButPress_Use", "tap Canvas EventWindow_Yes", "wait 2");
 		Assert.Equal("Bellpunteu", Engine.LoadedLevel);
 		Assert.Equal(Find("GreenGate").transform.position, Find("Player").transform.position);
+		// With two keys the lock takes one.
+		ItemManager.instance.SetItem("Event", "BlueKey");
+		ItemManager.instance.SetItem("Event", "BlueKey");
+		Do("touch DungeonLock_Green Body", "tap Player ButPress_Use", "untouch DungeonLock_Green Body");
+		Assert.Null(Find("DungeonLock_Green"));
+		Assert.Equal(1, Ps.itemStorage.Single(i => i.Name == "BlueKey").Count);
 	}
 
 	[Fact]
@@ -261,11 +271,15 @@ public class AdventureTests : GameTest
 		Assert.StartsWith("Dungeon_", Engine.LoadedLevel);
 		Assert.Null(Find("Bellpunteu"));
 		Assert.Null(Find("RewardBox"));
+		Ps.EventFlow = 15;
 		int flow = Ps.EventFlow;
 		Ps.Player_Base_ATK = 9000;
 		Do("tap BossEvent SetupGauge", "wait 2", "tap BossEvent CameraBack", "move Player 3.5 0", "tap Player Attack", "wait 6");
 		Assert.Equal(flow, Ps.EventFlow);
 		Assert.False(Ps.magic_have[0] || Ps.magic_have[1]);
+		// Past the story's end the dungeon win still shows no spell: it grants none.
+		Do("tap Player WinEventFinshed");
+		Assert.Null(Find("JebulCutter(Clone)"));
 		Do("wait 10");
 		Assert.Null(Find("BossEvent"));
 		Assert.NotNull(Find("RewardBox"));
