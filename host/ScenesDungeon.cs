@@ -1,4 +1,4 @@
-// The dungeons Dungeon1..Dungeon4 (DungeonMapEvent, MonsterSetup with spawn points and monster
+// The dungeons Dungeon1..Dungeon5 (DungeonMapEvent, MonsterSetup with spawn points and monster
 // prefabs, chests, the exit and the further dungeon gate), the boss dungeons Dungeon_Leviathan and
 // Dungeon_Amaimon (MapEvent_DungeonBoss, StartPoint, BossEvent with isDungeon), and the dungeon
 // entrance a map holds (DungeonEnterManager, its points, the key box, the locks and the gates).
@@ -8,7 +8,7 @@ public static partial class Scenes
 {
 	static partial void RegisterDungeons()
 	{
-		for (int i = 1; i <= 4; i++)
+		for (int i = 1; i <= 5; i++)
 		{
 			int n = i;
 			Engine.Scene("Dungeon" + n, () => Dungeon(n));

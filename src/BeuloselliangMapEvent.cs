@@ -12,8 +12,7 @@ public class BeuloselliangMapEvent : MonoBehaviour
 	{
         BeuloselliangGata.GetComponent<BoxCollider2D>().enabled = true;
 
-        // From EventFlow 13 on, the door is open and the key and crystal are removed; the return
-        // skips the screen log.
+        // From EventFlow 13 on, the door is open and the key and crystal are removed.
         if (PlayerStats.instance.EventFlow>=13)
 		{
 			Destroy(beljebubeuDoorLock);
@@ -21,7 +20,6 @@ public class BeuloselliangMapEvent : MonoBehaviour
 			Destroy(crystal);
 
             beljebubeuGate.GetComponent<BoxCollider2D>().enabled = true;
-            return;
         }
 		else
         {

@@ -231,7 +231,7 @@ public class GameManager : MonoBehaviour {
 
 	public void DungeonOpen()
 	{
-		int ran1 = Random.Range(1,5);
+		int ran1 = Random.Range(1,6);
 		string sLevel = string.Empty;
 		switch(ran1)
 		{

@@ -18,14 +18,12 @@ public class SalisburyMapEvent : MonoBehaviour {
 		SwindonGata.GetComponent<BoxCollider2D>().enabled = true;
 
 		// From EventFlow 8 the door, key box and crystal are gone for good and the gate opens.
-		// This branch returns before the screen is logged.
 		if(PlayerStats.instance.EventFlow >= 8)
 		{
 			Destroy(amaimonDoorLock);
 			Destroy (keybox);
 			Destroy (crystal);
 			amaimonGate.GetComponent<BoxCollider2D>().enabled = true;
-			return;
 		}
 
 		else
