@@ -255,12 +255,12 @@ public class UIManager : MonoBehaviour
 
     public void HealthGaugeUISize()
     {
-        Vector2 tempV;
-        tempV = obj_healthGauge.GetComponent<RectTransform>().sizeDelta;
+        Vector2 size;
+        size = obj_healthGauge.GetComponent<RectTransform>().sizeDelta;
         // The health bar width grows one unit per level from a base of 255. For example, level 10
         // gives a width of 265.
-        tempV.Set(255 + ps.Level, tempV.y);
-        obj_healthGauge.GetComponent<RectTransform>().sizeDelta = tempV;
+        size.Set(255 + ps.Level, size.y);
+        obj_healthGauge.GetComponent<RectTransform>().sizeDelta = size;
 
         healthGauge.maxValue = ps.HealthMax;
     }
@@ -268,26 +268,26 @@ public class UIManager : MonoBehaviour
     public void ShieldGaugeUISize(string type)
     {
         // An unknown shield type keeps the 150 width of the round shield.
-        int count = 150;
+        int width = 150;
         switch (type)
         {
             case "RoundShield":
-                count = 150;
+                width = 150;
                 break;
             case "SquaresShield":
-                count = 250;
+                width = 250;
                 break;
             case "LargeShield":
-                count = 350;
+                width = 350;
                 break;
             case "LegendShield":
-                count = 450;
+                width = 450;
                 break;
         }
-        Vector2 tempV;
-        tempV = obj_ShieldGauge.GetComponent<RectTransform>().sizeDelta;
-        tempV.Set(count, tempV.y);
-        obj_ShieldGauge.GetComponent<RectTransform>().sizeDelta = tempV;
+        Vector2 size;
+        size = obj_ShieldGauge.GetComponent<RectTransform>().sizeDelta;
+        size.Set(width, size.y);
+        obj_ShieldGauge.GetComponent<RectTransform>().sizeDelta = size;
     }
 
     private void Update()
