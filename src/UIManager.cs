@@ -553,14 +553,14 @@ public class UIManager : MonoBehaviour
         obj_Shield.SetActive(true);
         Image[] conImage = controlPanel.GetComponentsInChildren<Image>();
         Text[] conText = controlPanel.GetComponentsInChildren<Text>();
-        foreach (Image i in conImage)
+        foreach (Image image in conImage)
         {
-            i.enabled = true;
+            image.enabled = true;
         }
 
-        foreach (Text i in conText)
+        foreach (Text text in conText)
         {
-            i.enabled = true;
+            text.enabled = true;
         }
 
         InitUI();
@@ -581,14 +581,14 @@ public class UIManager : MonoBehaviour
         obj_Shield.SetActive(false);
         Image[] conImage = controlPanel.GetComponentsInChildren<Image>();
         Text[] conText = controlPanel.GetComponentsInChildren<Text>();
-        foreach (Image i in conImage)
+        foreach (Image image in conImage)
         {
-            i.enabled = false;
+            image.enabled = false;
         }
 
-        foreach (Text i in conText)
+        foreach (Text text in conText)
         {
-            i.enabled = false;
+            text.enabled = false;
         }
     }
     #endregion
@@ -1414,22 +1414,22 @@ public class UIManager : MonoBehaviour
         // without using an item.
         if (isList) return;
 
-        foreach (ItemSlot i in PlayerStats.instance.itemStorage)
+        foreach (ItemSlot slot in PlayerStats.instance.itemStorage)
         {
             // Every storage slot whose name matches the selected quick item is used, so duplicate
             // slots with the same name are each applied once per press.
-            if (i.Name == quick_SelectNeme)
+            if (slot.Name == quick_SelectNeme)
             {
-                if (i.Count > 0)
+                if (slot.Count > 0)
                 {
                     // Tells ItemManager the use came from the quick slot before applying it, so it
                     // can handle this path differently from the inventory.
                     ItemManager.instance.fromQuickSlot = true;
-                    ItemManager.instance.ApplyItemOptions(i.SlotNumber);
+                    ItemManager.instance.ApplyItemOptions(slot.SlotNumber);
 
                     // Shows the slot count as read after ApplyItemOptions, so the count reflects
                     // the use that just happened.
-                    quick_SelectItemCount.text = "" + i.Count;
+                    quick_SelectItemCount.text = "" + slot.Count;
                 }
                 else
                 {
