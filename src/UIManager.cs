@@ -1547,7 +1547,7 @@ public class UIManager : MonoBehaviour
         if (PlayerStats.instance.quest_Number >= 0)
         {
             Debug.Log("Have Quest");
-            QuestList tempQ = new QuestList();
+            QuestList quests = new QuestList();
             // Once the kill count reaches the target, the reward is paid and the quest state is
             // cleared to "no quest" (number -1, count 0) before it is saved.
             if (PlayerStats.instance.quest_Count >= PlayerStats.instance.quest_MaxCount)
@@ -1557,8 +1557,8 @@ public class UIManager : MonoBehaviour
                 ShowDiaLog(tempAsk);
                 // Columns 5 and 6 of the quest row hold the '/'-separated reward types and values,
                 // which are paired by index in GiveCompensation.
-                GiveCompensation(tempQ.questList[PlayerStats.instance.quest_Number, 5],
-                    tempQ.questList[PlayerStats.instance.quest_Number, 6]);
+                GiveCompensation(quests.questList[PlayerStats.instance.quest_Number, 5],
+                    quests.questList[PlayerStats.instance.quest_Number, 6]);
                 SaveDoneQuest();
                 PlayerStats.instance.quest_Number = -1;
                 PlayerStats.instance.quest_MonsterName = string.Empty;
@@ -1599,7 +1599,7 @@ public class UIManager : MonoBehaviour
     public void GiveCompensation(string typeList, string valueList)
     {
         Debug.Log("Give Compensation");
-        QuestList tempQ = new QuestList();
+        QuestList quests = new QuestList();
         // Types and values are matched by position, so both lists must have the same number of
         // parts. For example, "Gold/Item" with "100/Potion" adds 100 gold and one Potion item.
         string[] comType = typeList.Split('/');
@@ -1617,7 +1617,7 @@ public class UIManager : MonoBehaviour
             else
             {
                 Debug.Log("Gold : " + i);
-                GiveItem(comType[i], tempQ.R_Int(comValue[i]));
+                GiveItem(comType[i], quests.R_Int(comValue[i]));
             }
         }
         instance.ShowMsg("GetCompensation");
