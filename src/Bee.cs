@@ -81,7 +81,7 @@ public class Bee : MonsterStats
         {
             // Refreshed every frame so the wall test in FileManager and the Ent attack logic read
             // the current value.
-            check_Player = (bool)Physics2D.Linecast(this.transform.position, playerCheck.transform.position, 1 << LayerMask.NameToLayer("Player"));
+            check_Player = Physics2D.Linecast(this.transform.position, playerCheck.transform.position, 1 << LayerMask.NameToLayer("Player"));
             // While the bee touches a Thorn the wall and ledge turning is suspended, so it is not
             // flipped back and forth while being damaged.
             if (!isThorn)
@@ -94,14 +94,14 @@ public class Bee : MonsterStats
     void FileManager()
     {
         check_Front =
-            (bool)Physics2D.Linecast(lookCenter.transform.position, lookFront.transform.position,
+            Physics2D.Linecast(lookCenter.transform.position, lookFront.transform.position,
             (1 << LayerMask.NameToLayer("OnPlatform")) |
             (1 << LayerMask.NameToLayer("Item")) |
             (1 << LayerMask.NameToLayer("Gate")));
         check_Ground_Left =
-            (bool)Physics2D.Linecast(lookCenter.transform.position, groundCheck_Left.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
+            Physics2D.Linecast(lookCenter.transform.position, groundCheck_Left.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
         check_Ground =
-            (bool)Physics2D.Linecast(lookCenter.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
+            Physics2D.Linecast(lookCenter.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
         // A blocker in front does not turn the bee while the player is in reach, so it keeps
         // facing the player.
         if (check_Front && !check_Player)
@@ -113,7 +113,7 @@ public class Bee : MonsterStats
         // still hits platform, so the bee stands at an edge rather than falling.
         if (!check_Ground_Left)
         {
-            if ((bool)Physics2D.Linecast(this.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform")))
+            if (Physics2D.Linecast(this.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform")))
             {
                 File();
             }
@@ -152,7 +152,7 @@ public class Bee : MonsterStats
         // A hit from behind while the player is grounded makes the bee turn to face the attacker,
         // even during the hit cooldown.
         check_Back =
-            (bool)Physics2D.Linecast(lookCenter.transform.position, lookBack.transform.position, 1 << LayerMask.NameToLayer("Player")) &&
+            Physics2D.Linecast(lookCenter.transform.position, lookBack.transform.position, 1 << LayerMask.NameToLayer("Player")) &&
             PlayerManager.instance.grounded;
         if (check_Back)
         {
@@ -280,7 +280,7 @@ public class Bee : MonsterStats
     /// </summary>
     public void DoNotWork()
     {
-        if ((bool)this.GetComponent<Rigidbody2D>())
+        if (this.GetComponent<Rigidbody2D>())
         {
             this.GetComponent<Rigidbody2D>().gravityScale = 0.0f;
         }
@@ -290,7 +290,7 @@ public class Bee : MonsterStats
     }
     public void DoWork()
     {
-        if ((bool)this.GetComponent<Rigidbody2D>())
+        if (this.GetComponent<Rigidbody2D>())
         {
             this.GetComponent<Rigidbody2D>().gravityScale = 1.0f;
         }

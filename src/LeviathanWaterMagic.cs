@@ -15,7 +15,7 @@ public class LeviathanWaterMagic : MonoBehaviour
 	{
 		// A platform between the centre and front checks stops the wave: it plays Remove, goes
 		// kinematic and drops its collider, so no further damage is dealt.
-		checkFront =  (bool)Physics2D.Linecast (centercheck.transform.position, frontcheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
+		checkFront =  Physics2D.Linecast (centercheck.transform.position, frontcheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
 		if (checkFront) {
 			GetComponent<Animator> ().SetTrigger ("Remove");
 			GetComponent<Rigidbody2D>().isKinematic = true;

@@ -46,7 +46,7 @@ public class LeviathanWaterMagicBack : MonoBehaviour
 
 	void FixedUpdate ()
 	{
-		checkFront =  (bool)Physics2D.Linecast (centercheck.transform.position, frontcheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
+		checkFront =  Physics2D.Linecast (centercheck.transform.position, frontcheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
 		if (checkFront) {
 			Remove ();
 		}

@@ -50,7 +50,7 @@ public class MagicAmaimon : MonoBehaviour {
 			pointChecker.position = point;
 			Debug.Log ("magicAni_Left X : " + magicAni_Left [i].transform.position.x + ", Y : " + magicAni_Left [i].transform.position.y + ", Z : " + magicAni_Left [i].transform.position.z);
 			if (!isReadyToLend) {
-				isReadyToLend = (bool)Physics2D.Linecast (magicAni_Left [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
+				isReadyToLend = Physics2D.Linecast (magicAni_Left [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
 			}
 			Debug.Log ("magicAni_Left X : " + magicAni_Left [i].transform.position.x + ", Y : " + magicAni_Left [i].transform.position.y + ", Z : " + magicAni_Left [i].transform.position.z);
 			if (isReadyToLend) {
@@ -62,7 +62,7 @@ public class MagicAmaimon : MonoBehaviour {
 					magicAni_Left [i].transform.position = point;
 					point.Set (magicAni_Left [i].transform.position.x, magicAni_Left [i].transform.position.y + 0.6f, magicAni_Left [i].transform.position.z);
 					pointChecker.position = point;
-					isGround = (bool)Physics2D.Linecast (magicAni_Left [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
+					isGround = Physics2D.Linecast (magicAni_Left [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
 					if (!isGround) {
 						point.Set (magicAni_Left [i].transform.position.x, magicAni_Left [i].transform.position.y - 0.01f, magicAni_Left [i].transform.position.z);
 						magicAni_Left[i].transform.position = point;
@@ -91,7 +91,7 @@ public class MagicAmaimon : MonoBehaviour {
 			point.Set (magicAni_Right [i].transform.position.x, magicAni_Right [i].transform.position.y + 0.6f, magicAni_Right [i].transform.position.z);
 			pointChecker.position = point;
 			if (!isReadyToLend) {
-				isReadyToLend = (bool)Physics2D.Linecast (magicAni_Right [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
+				isReadyToLend = Physics2D.Linecast (magicAni_Right [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
 			}
 			if (isReadyToLend) {
 				while (true) {
@@ -99,7 +99,7 @@ public class MagicAmaimon : MonoBehaviour {
 					magicAni_Right [i].transform.position = point;
 					point.Set (magicAni_Right [i].transform.position.x, magicAni_Right [i].transform.position.y + 0.6f, magicAni_Right [i].transform.position.z);
 					pointChecker.position = point;
-					isGround = (bool)Physics2D.Linecast (magicAni_Right [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
+					isGround = Physics2D.Linecast (magicAni_Right [i].transform.position, pointChecker.position, 1 << LayerMask.NameToLayer ("OnPlatform"));
 					if (!isGround) {
 						point.Set (magicAni_Right [i].transform.position.x, magicAni_Right [i].transform.position.y - 0.01f, magicAni_Right [i].transform.position.z);
 						magicAni_Right [i].transform.position = point;

@@ -14,7 +14,7 @@ public class WaterMagic : MonoBehaviour
 	void FixedUpdate()
 	{
 		// Any platform between the centre and the front ends the spell.
-		checkFront = (bool)Physics2D.Linecast(centercheck.transform.position, frontcheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
+		checkFront = Physics2D.Linecast(centercheck.transform.position, frontcheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
 		if (checkFront)
 		{
 			Remove();
