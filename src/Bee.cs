@@ -236,24 +236,24 @@ public class Bee : MonsterStats
         // bound).
         if (PlayerStats.instance.ItemDropOdd > UnityEngine.Random.Range(0, 400))
         {
-            GameObject obj;
-            int itemCount = 0;
+            GameObject cloneItem;
+            int selected = 0;
             //0~3 자주 드랍 HP회복
             //4~7 자주 드랍 MP회복
             //8~9 자주 드랍 악세서리
             if (60 > UnityEngine.Random.Range(0, 100))//확률에 따라 각 데이터베이스의 값 추출
                 //빨간포션, 관련 farming
-                itemCount = UnityEngine.Random.Range(0, 3);
+                selected = UnityEngine.Random.Range(0, 3);
             else if (60 > UnityEngine.Random.Range(0, 100))
                 //파란포션, 관련 farming
-                itemCount = UnityEngine.Random.Range(4, 7);
+                selected = UnityEngine.Random.Range(4, 7);
             else
                 //장신구, 일러스트 약함
-                itemCount = UnityEngine.Random.Range(8, 10);
-            obj = Instantiate(ItemDatabase.instance.fieldItemObject[itemCount], this.transform.position, this.transform.rotation) as GameObject;
+                selected = UnityEngine.Random.Range(8, 10);
+            cloneItem = Instantiate(ItemDatabase.instance.fieldItemObject[selected], this.transform.position, this.transform.rotation) as GameObject;
             // Removes the "(Clone)" suffix Unity appends; this assumes the name contains '('.
-            obj.name = obj.name.Remove(obj.name.IndexOf('('));//게임 실행시 Prefrab Clone 형태로 바뀌므로 강제적으로 바꿔준다.
-            obj.GetComponent<Rigidbody2D>().AddForce(CoinManager.instance.throwCoin);
+            cloneItem.name = cloneItem.name.Remove(cloneItem.name.IndexOf('('));//게임 실행시 Prefrab Clone 형태로 바뀌므로 강제적으로 바꿔준다.
+            cloneItem.GetComponent<Rigidbody2D>().AddForce(CoinManager.instance.throwCoin);
         }
     }
     public void MakeCoin()

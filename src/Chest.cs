@@ -41,9 +41,9 @@ public class Chest : MonoBehaviour {
 			// A chest whose three rolls in Start all failed holds nothing and opens empty.
 			if(makeItem != null)
 			{
-				string i = makeItem.name;
+				string itemName = makeItem.name;
 				makeItem = Instantiate(makeItem, this.transform.position, this.transform.rotation ) as GameObject;
-				makeItem.name = i;
+				makeItem.name = itemName;
 				makeItem.GetComponent<Rigidbody2D>().AddForce(CoinManager.instance.throwCoin);
 			}
 			GoogleDataManager.instance.Achievement("Chest");
