@@ -357,7 +357,7 @@ public class Bee : MonsterStats
     {
         facingRight = !facingRight;
         Vector3 scale = this.transform.localScale;
-        scale.x = (scale.x) * -1;
+        scale.x = scale.x * -1;
         this.transform.localScale = scale;
     }
 }
