@@ -76,7 +76,7 @@ public class MonsterBehavior : MonsterStats
 	{
 		if (onMonster && !onDead)
 		{
-			check_Player = (bool)Physics2D.Linecast(this.transform.position, playerCheck.transform.position, 1 << LayerMask.NameToLayer("Player"));
+			check_Player = Physics2D.Linecast(this.transform.position, playerCheck.transform.position, 1 << LayerMask.NameToLayer("Player"));
 			// Turning pauses while a Thorn is touched.
 			if (!isThorn)
 				FileManager();
@@ -89,14 +89,14 @@ public class MonsterBehavior : MonsterStats
 	void FileManager()
 	{
 		check_Front =
-			(bool)Physics2D.Linecast(lookCenter.transform.position, lookFront.transform.position,
+			Physics2D.Linecast(lookCenter.transform.position, lookFront.transform.position,
 			(1 << LayerMask.NameToLayer("OnPlatform")) |
 			(1 << LayerMask.NameToLayer("Item")) |
 			(1 << LayerMask.NameToLayer("Gate")));
 		check_Ground_Left =
-			(bool)Physics2D.Linecast(lookCenter.transform.position, groundCheck_Left.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
+			Physics2D.Linecast(lookCenter.transform.position, groundCheck_Left.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
 		check_Ground =
-			(bool)Physics2D.Linecast(lookCenter.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
+			Physics2D.Linecast(lookCenter.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform"));
 		if (check_Front && !check_Player)
 		{
 			File();
@@ -104,7 +104,7 @@ public class MonsterBehavior : MonsterStats
 		// Ledge: the side probe has no ground while the body still stands on the platform.
 		if (!check_Ground_Left)
 		{
-			if ((bool)Physics2D.Linecast(this.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform")))
+			if (Physics2D.Linecast(this.transform.position, groundCheck.transform.position, 1 << LayerMask.NameToLayer("OnPlatform")))
 			{
 				File();
 			}
@@ -139,7 +139,7 @@ public class MonsterBehavior : MonsterStats
 	{
 		// A hit from behind while the player is grounded turns the monster to face the attacker.
 		check_Back =
-			(bool)Physics2D.Linecast(lookCenter.transform.position, lookBack.transform.position, 1 << LayerMask.NameToLayer("Player")) &&
+			Physics2D.Linecast(lookCenter.transform.position, lookBack.transform.position, 1 << LayerMask.NameToLayer("Player")) &&
 			PlayerManager.instance.grounded;
 		if (check_Back)
 		{
@@ -212,18 +212,18 @@ public class MonsterBehavior : MonsterStats
 		// ItemDropOdd out of 400.
 		if (PlayerStats.instance.ItemDropOdd > UnityEngine.Random.Range(0, 400))
 		{
-			GameObject obj;
-			int itemCount = 0;
+			GameObject cloneItem;
+			int selected = 0;
 			if (60 > UnityEngine.Random.Range(0, 100))
-				itemCount = UnityEngine.Random.Range(0, 3);
+				selected = UnityEngine.Random.Range(0, 3);
 			else if (60 > UnityEngine.Random.Range(0, 100))
-				itemCount = UnityEngine.Random.Range(4, 7);
+				selected = UnityEngine.Random.Range(4, 7);
 			else
-				itemCount = UnityEngine.Random.Range(8, 10);
-			obj = Instantiate(ItemDatabase.instance.fieldItemObject[itemCount], this.transform.position, this.transform.rotation) as GameObject;
+				selected = UnityEngine.Random.Range(8, 10);
+			cloneItem = Instantiate(ItemDatabase.instance.fieldItemObject[selected], this.transform.position, this.transform.rotation) as GameObject;
 			// Drops the "(Clone)" suffix: the item is picked up by name.
-			obj.name = obj.name.Remove(obj.name.IndexOf('('));
-			obj.GetComponent<Rigidbody2D>().AddForce(CoinManager.instance.throwCoin);
+			cloneItem.name = cloneItem.name.Remove(cloneItem.name.IndexOf('('));
+			cloneItem.GetComponent<Rigidbody2D>().AddForce(CoinManager.instance.throwCoin);
 		}
 	}
 
@@ -240,7 +240,7 @@ public class MonsterBehavior : MonsterStats
 	/// </summary>
 	public void DoNotWork()
 	{
-		if ((bool)this.GetComponent<Rigidbody2D>())
+		if (this.GetComponent<Rigidbody2D>())
 		{
 			this.GetComponent<Rigidbody2D>().gravityScale = 0.0f;
 		}
@@ -251,7 +251,7 @@ public class MonsterBehavior : MonsterStats
 
 	public void DoWork()
 	{
-		if ((bool)this.GetComponent<Rigidbody2D>())
+		if (this.GetComponent<Rigidbody2D>())
 		{
 			this.GetComponent<Rigidbody2D>().gravityScale = 1.0f;
 		}
