@@ -40,8 +40,7 @@ public class CoinManager : MonoBehaviour {
 			}
 		}
 		
-		int huak = coinList.Length + 1;
-		GameObject[] backUp = new GameObject[huak];
+		GameObject[] backUp = new GameObject[coinList.Length + 1];
 		for(int i = 0; i < coinList.Length; i ++)
 		{
 			backUp[i] = coinList[i];
