@@ -41,8 +41,7 @@ public class ItemManager : MonoBehaviour
             PlayerStats.instance.Crystal = true;
             return;
         }
-        ItemSlot createdItem = new ItemSlot();
-        createdItem = ItemDatabase.instance.SetItemSlot(tag, _name);  // get item info
+        ItemSlot createdItem = ItemDatabase.instance.SetItemSlot(tag, _name);  // get item info
 
         //category was Supplies or  Event, we should sum duplicated items.
         if (createdItem.Category == "Supplies"
