@@ -356,7 +356,7 @@ public class ItemDatabase : MonoBehaviour
 
     private ItemSlot SetWeaponData(int i)
     {
-        ItemSlot itemSlot = new ItemSlot()
+        return new ItemSlot()
         {
             Image = inventoryWeaponsImage[System.Convert.ToInt32(weaponsInfo[i, 0])],
             ItemNumber = System.Convert.ToInt32(weaponsInfo[i, 0]),
@@ -366,7 +366,6 @@ public class ItemDatabase : MonoBehaviour
             CsMaxValue = System.Convert.ToInt32(weaponsInfo[i, 4]),
             Price = System.Convert.ToInt32(weaponsInfo[i, 5])
         };
-        return itemSlot;
     }
 
     private ItemSlot SetArmorData(int i)
@@ -385,7 +384,7 @@ public class ItemDatabase : MonoBehaviour
 
     private ItemSlot SetShieldData(int i)
     {
-        ItemSlot itemSlot = new ItemSlot()
+        return new ItemSlot()
         {
             Image = inventoryShieldImage[System.Convert.ToInt32(shieldInfo[i, 0])],
             ItemNumber = System.Convert.ToInt32(shieldInfo[i, 0]),
@@ -396,12 +395,11 @@ public class ItemDatabase : MonoBehaviour
             CsMaxValue = System.Convert.ToInt32(shieldInfo[i, 4]),
             Price = System.Convert.ToInt32(shieldInfo[i, 5])
         };
-        return itemSlot;
     }
 
     private ItemSlot SetSuppliesData(int i)
     {
-        ItemSlot itemSlot = new ItemSlot() {
+        return new ItemSlot() {
             Image = inventorySuppliesImage[System.Convert.ToInt32(suppliesItemInfo[i, 0])],
             ItemNumber = System.Convert.ToInt32(suppliesItemInfo[i, 0]),
             Name = suppliesItemInfo[i, 1],
@@ -409,7 +407,6 @@ public class ItemDatabase : MonoBehaviour
             ItemValue = System.Convert.ToInt32(suppliesItemInfo[i, 3]),
             Price = System.Convert.ToInt32(suppliesItemInfo[i, 4])
         };
-        return itemSlot;
     }
 
     /// <summary>
@@ -417,14 +414,13 @@ public class ItemDatabase : MonoBehaviour
     /// </summary>
     private ItemSlot SetEventItemData(int i)
     {
-        ItemSlot itemSlot = new ItemSlot() {
+        return new ItemSlot() {
             Image = inventoryEventImage[System.Convert.ToInt32(eventItemInfo[i, 0])],
             ItemNumber = System.Convert.ToInt32(eventItemInfo[i, 0]),
             Name = eventItemInfo[i, 1],
             Type = eventItemInfo[i, 2],
             CanUse = false
         };
-        return itemSlot;
     }
     
     /// <summary>
