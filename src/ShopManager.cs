@@ -930,9 +930,9 @@ public class ShopManager : MonoBehaviour {
     public void SkipShopMsg() {
         shop_Dialog.typingSkip = true;
     }
-    public void SelectedItem(int i) {
+    public void SelectedItem(int slotNumber) {
         shop_Dialog.typingSkip = false;
-        selectNumber = i;
+        selectNumber = slotNumber;
         if (menuType == "Buy") {
             switch (shopType) {
                 case "ToolShop":
@@ -940,7 +940,7 @@ public class ShopManager : MonoBehaviour {
 
                     // The localization key is built from the list index, so the tool shop's dialog
                     // keys must follow the same order as sellItemList_ToolShop.
-                    shop_Dialog.key = "ToolShop_ItemSelect_" + i;
+                    shop_Dialog.key = "ToolShop_ItemSelect_" + slotNumber;
                     shop_Dialog.Localize();
 
                     GameObject.Find("Text_Menu_Gold").GetComponent<Text>().text = "" + PlayerStats.instance.Gold;
@@ -948,7 +948,7 @@ public class ShopManager : MonoBehaviour {
                 case "ItemShop":
                     priceText.text = "" + sellItemList_ItemShop[selectNumber].Price;
 
-                    shop_Dialog.key = "ItmeShop_ItemSelect_" + i;
+                    shop_Dialog.key = "ItmeShop_ItemSelect_" + slotNumber;
                     shop_Dialog.Localize();
                     GameObject.Find("Text_Menu_Gold").GetComponent<Text>().text = "" + PlayerStats.instance.Gold;
                     GameObject.Find("Text_Menu_Diamond").GetComponent<Text>().text = "" + PlayerStats.instance.Diamond;
@@ -991,7 +991,7 @@ public class ShopManager : MonoBehaviour {
             }
         }
 
-        Debug.Log("Select : " + i);
+        Debug.Log("Select : " + slotNumber);
     }
 
     public void OnClick_Paid() {
