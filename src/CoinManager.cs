@@ -21,7 +21,7 @@ public class CoinManager : MonoBehaviour {
 	}
 	void Start () {
 		coinList = new GameObject[1];
-		coinList[0] = Instantiate(coin, Vector3.zero, transform.rotation) as GameObject;
+		coinList[0] = Instantiate(coin, Vector3.zero, transform.rotation);
 		throwCoin = new Vector2(0f,200f);
 	}
 	
@@ -40,13 +40,12 @@ public class CoinManager : MonoBehaviour {
 			}
 		}
 		
-		int huak = coinList.Length + 1;
-		GameObject[] backUp = new GameObject[huak];
+		GameObject[] backUp = new GameObject[coinList.Length + 1];
 		for(int i = 0; i < coinList.Length; i ++)
 		{
 			backUp[i] = coinList[i];
 		}
-		backUp[backUp.Length - 1] = Instantiate(coin, Vector3.zero, transform.rotation) as GameObject;
+		backUp[backUp.Length - 1] = Instantiate(coin, Vector3.zero, transform.rotation);
 		backUp[backUp.Length - 1].GetComponent<Coin>().CoinOn();
 		coinList = backUp;
 		

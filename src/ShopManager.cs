@@ -791,7 +791,7 @@ public class ShopManager : MonoBehaviour {
             case "ToolShop":
                 itemViewList = new GameObject[sellItemList_ToolShop.Length]; // 아이템 뷰 리스트 갯수 정해줌
                 for (int i = 0; i < itemViewList.Length; i++) {
-                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
+                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
                     itemViewList[i].transform.parent = itemView.transform;
                     // Each slot is named after its list index. For the sell and upgrade lists this
                     // is the storage index, so a clicked slot can map straight back to
@@ -806,7 +806,7 @@ public class ShopManager : MonoBehaviour {
             case "ItemShop":
                 itemViewList = new GameObject[sellItemList_ItemShop.Length]; // 아이템 뷰 리스트 갯수 정해줌
                 for (int i = 0; i < itemViewList.Length; i++) {
-                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
+                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
                     itemViewList[i].transform.parent = itemView.transform;
                     itemViewList[i].name = "" + i;
                     var itemSlot = itemViewList[i].GetComponentInChildren<ItemSlot>();
@@ -843,7 +843,7 @@ public class ShopManager : MonoBehaviour {
             // Event items and equipped items are left out of the sell list.
             if (PlayerStats.instance.itemStorage[i].Category != "Event" && PlayerStats.instance.itemStorage[i].IsUse == false) {
                 Debug.Log("Show sell list");
-                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
+                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
                 itemViewList[i].transform.parent = itemView.transform;
                 itemViewList[i].name = "" + i;
                 var itemSlot = itemViewList[i].GetComponentInChildren<ItemSlot>();
@@ -867,7 +867,7 @@ public class ShopManager : MonoBehaviour {
         for (int i = 0; i < PlayerStats.instance.itemStorage.Length; i++) {
             // Only weapons, armor and shields can be upgraded; equipped items are listed too.
             if (PlayerStats.instance.itemStorage[i].Category == "Weapon" || PlayerStats.instance.itemStorage[i].Category == "Armor" || PlayerStats.instance.itemStorage[i].Category == "Shield") {
-                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
+                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
                 itemViewList[i].transform.parent = itemView.transform;
                 itemViewList[i].name = "" + i;
                 var itemSlot = itemViewList[i].GetComponentInChildren<ItemSlot>();
@@ -930,9 +930,9 @@ public class ShopManager : MonoBehaviour {
     public void SkipShopMsg() {
         shop_Dialog.typingSkip = true;
     }
-    public void SelectedItem(int i) {
+    public void SelectedItem(int slotNumber) {
         shop_Dialog.typingSkip = false;
-        selectNumber = i;
+        selectNumber = slotNumber;
         if (menuType == "Buy") {
             switch (shopType) {
                 case "ToolShop":
@@ -940,7 +940,7 @@ public class ShopManager : MonoBehaviour {
 
                     // The localization key is built from the list index, so the tool shop's dialog
                     // keys must follow the same order as sellItemList_ToolShop.
-                    shop_Dialog.key = "ToolShop_ItemSelect_" + i;
+                    shop_Dialog.key = "ToolShop_ItemSelect_" + slotNumber;
                     shop_Dialog.Localize();
 
                     GameObject.Find("Text_Menu_Gold").GetComponent<Text>().text = "" + PlayerStats.instance.Gold;
@@ -948,7 +948,7 @@ public class ShopManager : MonoBehaviour {
                 case "ItemShop":
                     priceText.text = "" + sellItemList_ItemShop[selectNumber].Price;
 
-                    shop_Dialog.key = "ItmeShop_ItemSelect_" + i;
+                    shop_Dialog.key = "ItmeShop_ItemSelect_" + slotNumber;
                     shop_Dialog.Localize();
                     GameObject.Find("Text_Menu_Gold").GetComponent<Text>().text = "" + PlayerStats.instance.Gold;
                     GameObject.Find("Text_Menu_Diamond").GetComponent<Text>().text = "" + PlayerStats.instance.Diamond;
@@ -991,7 +991,7 @@ public class ShopManager : MonoBehaviour {
             }
         }
 
-        Debug.Log("Select : " + i);
+        Debug.Log("Select : " + slotNumber);
     }
 
     public void OnClick_Paid() {
