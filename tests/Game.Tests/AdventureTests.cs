@@ -1,4 +1,4 @@
-// Magic, gates and travel, dungeons, the town portal, the boss fights, artifacts and achievements (issue 8).
+// Magic, gates and travel, dungeons, the town portal, the boss fights, artifacts and achievements.
 using System.Linq;
 using UnityEngine;
 using UnityEngine.UI;

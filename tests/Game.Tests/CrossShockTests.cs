@@ -1,4 +1,4 @@
-// Cross-promotion (issue 9): csCrossShock's list, click and reward check against the ad server
+// Cross-promotion: csCrossShock's list, click and reward check against the ad server
 // stand-in (stubs/AdServer), started in-process on a free loopback port.
 using System;
 using System.IO;

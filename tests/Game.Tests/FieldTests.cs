@@ -1,4 +1,4 @@
-// The fields and their monsters (issue 7): moving, attacking, blocking, taking damage, dying and
+// The fields and their monsters: moving, attacking, blocking, taking damage, dying and
 // reviving, killing monsters, drops, chests and levelling up.
 using UnityEngine;
 using UnityEngine.UI;

@@ -1,4 +1,4 @@
-// The village services (issue 6): shops, bank, inn, cathedral, augur, diamonds, the start pack,
+// The village services: shops, bank, inn, cathedral, augur, diamonds, the start pack,
 // quests and NPC talks, entered through the doors and NPCs of Bellpunteu.
 using System.Globalization;
 using System.Linq;

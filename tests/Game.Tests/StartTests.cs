@@ -1,4 +1,4 @@
-// The start (issue 4): boot to the menu, new game, continue, and the intro.
+// The start: boot to the menu, new game, continue, and the intro.
 using GooglePlayGames;
 using UnityEngine;
 using Xunit;

@@ -1,4 +1,4 @@
-// The shared player prefab and the villages (issue 5).
+// The shared player prefab and the villages.
 using GooglePlayGames;
 using UnityEngine;
 using UnityEngine.UI;
@@ -25,7 +25,7 @@ public class VillageTests : GameTest
 		Assert.Same(game, GameManager.instance);
 	}
 
-	// ---- issue 5: the menu and what hangs on it ----
+	// ---- the menu and what hangs on it ----
 	static PlayerStats Ps { get { return PlayerStats.instance; } }
 	static string Tab { get { return TextOf("Back_Labal_Text"); } }
 	static string L(string key) { return Localization.instance.Get(key); }
