@@ -108,7 +108,7 @@ public class BossEvent_Leviathan : MonoBehaviour {
 		}else {
 			temp = false;
 		}
-		magicBullet = Instantiate (magic, magicPoint.position, Quaternion.identity) as GameObject;
+		magicBullet = Instantiate (magic, magicPoint.position, Quaternion.identity);
 		magicBullet.SendMessage ("Flip", temp, SendMessageOptions.DontRequireReceiver);	// 날아가는 방향을 정해준다.
 	}
 	
