@@ -116,9 +116,9 @@ public class csCrossShock : MonoBehaviour
 		}
 		else
 		{
-			string FileName = Application.persistentDataPath + '/' + AdList[ReturnIndex - 10000].IconName;
+			string FileName = Application.persistentDataPath + '/' + AdList[ReturnIndex - (int)eWebText._ADTexture].IconName;
 			SaveTextureFile(FileName, (ReturnValue as Texture2D));
-			AdList[ReturnIndex - 10000].Texture = (ReturnValue as Texture2D) ;
+			AdList[ReturnIndex - (int)eWebText._ADTexture].Texture = (ReturnValue as Texture2D) ;
 		}
 	}
 	
@@ -230,7 +230,7 @@ public class csCrossShock : MonoBehaviour
 	//Event
 	public void RevEventImage(int index, string FileName)
 	{
-		StartCoroutine(iLoadWebTexture(10000 + index, BaseIconUrl + "/" + FileName));
+		StartCoroutine(iLoadWebTexture((int)eWebText._ADTexture + index, BaseIconUrl + "/" + FileName));
 	}
 
 	//Basic function
