@@ -273,10 +273,10 @@ public class SaveManager : MonoBehaviour
                 Debug.Log("QuickSaved");
                 PlayerPrefs.SetString("Data", Convert.ToBase64String(data));
                 Debug.Log("로딩된 데이터의 디코딩을 시작합니다.");
-                BinaryFormatter stream = new BinaryFormatter();
-                MemoryStream saveData = new MemoryStream(data);
+                BinaryFormatter formatter = new BinaryFormatter();
+                MemoryStream stream = new MemoryStream(data);
                 PlayerStats.PlayerSaveInfo playerInfo = new PlayerStats.PlayerSaveInfo();
-                playerInfo = (PlayerStats.PlayerSaveInfo)stream.Deserialize(saveData);
+                playerInfo = (PlayerStats.PlayerSaveInfo)formatter.Deserialize(stream);
                 GoogleDataManager.instance.playerInfo = playerInfo;
             }
             catch (Exception)
@@ -387,11 +387,11 @@ public class SaveManager : MonoBehaviour
         if (!string.IsNullOrEmpty(savedPlayer))
         {
             //클래스 형식으로 데이터의 설정 값을 가져 옮
-            BinaryFormatter stream = new BinaryFormatter();
-            MemoryStream saveData = new MemoryStream(Convert.FromBase64String(savedPlayer));
+            BinaryFormatter formatter = new BinaryFormatter();
+            MemoryStream stream = new MemoryStream(Convert.FromBase64String(savedPlayer));
             PlayerStats.PlayerSaveInfo playerInfo = new PlayerStats.PlayerSaveInfo();
 
-            playerInfo = (PlayerStats.PlayerSaveInfo)stream.Deserialize(saveData);
+            playerInfo = (PlayerStats.PlayerSaveInfo)formatter.Deserialize(stream);
             GoogleDataManager.instance.playerInfo = playerInfo;
             Debug.Log("세이브 메니져 -> 로딩 : 퀵로드된 데이터 정보");
             Debug.Log("퀵 로딩을 완료하였습니다. 다음 작업을 위한 메시지를 씬에 전달합니다.");
