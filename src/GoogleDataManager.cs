@@ -8,8 +8,8 @@ using UnityEngine.SocialPlatforms;
 /// artifact milestones, leaderboard and analytics logging.
 /// </summary>
 public class GoogleDataManager : MonoBehaviour {
-    private string authentMsg;
-    private string[] authentMsgList;
+    private string achievementText;
+    private string[] achievementFields;
 
     public GoogleAnalyticsV4 googleAnalytics;
 
@@ -247,12 +247,12 @@ public class GoogleDataManager : MonoBehaviour {
     }
 
     private bool UnlockCheck(string key) {
-        authentMsg = string.Empty + PlayGamesPlatform.Instance.GetAchievement(key);
-        authentMsgList = authentMsg.Split(',');
+        achievementText = string.Empty + PlayGamesPlatform.Instance.GetAchievement(key);
+        achievementFields = achievementText.Split(',');
         // GetAchievement's result is turned into a string and split on commas; the sixth field,
         // after its '=', is compared to "True". Fewer than six fields throws IndexOutOfRange, and
         // a changed string layout silently returns false.
-        if("True" == authentMsgList[5].Substring(authentMsgList[5].IndexOf('=') + 1)) {
+        if("True" == achievementFields[5].Substring(achievementFields[5].IndexOf('=') + 1)) {
             Debug.Log("Art : true");
             return true;
         } else {
