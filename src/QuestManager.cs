@@ -36,18 +36,18 @@ public class QuestManager : QuestList {
 	{
 		// Takes the date part (MM/dd/yyyy) of the current time, written in the invariant culture
 		// whatever the device's date format.
-		string[] timeTemp = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture).Split(' ');
-		string tempTime = PlayerPrefs.GetString("QuestMakeTime");
+		string[] currentTime = DateTime.Now.ToString(System.Globalization.CultureInfo.InvariantCulture).Split(' ');
+		string savedDate = PlayerPrefs.GetString("QuestMakeTime");
 
-		Debug.Log("현재 날짜 : " + timeTemp[0]);
-		Debug.Log("저장된 날짜 : " + tempTime);
+		Debug.Log("현재 날짜 : " + currentTime[0]);
+		Debug.Log("저장된 날짜 : " + savedDate);
 		
 		// A new value (or the first run) clears every slot's done state and draws a fresh board.
 		// Otherwise the saved board is reused.
-		if(tempTime == null || tempTime != timeTemp[0])
+		if(savedDate == null || savedDate != currentTime[0])
 		{
-			tempTime = timeTemp[0];
-			PlayerPrefs.SetString("QuestMakeTime",tempTime);
+			savedDate = currentTime[0];
+			PlayerPrefs.SetString("QuestMakeTime",savedDate);
 			
 			for(int i=0; i<doneQuest.Length; i++)
 			{
@@ -66,17 +66,17 @@ public class QuestManager : QuestList {
 	/// </summary>
 	public void SaveQuest()
 	{
-		string temp1 = string.Empty + showQuest[0]+"/"+showQuest[1]+"/"+showQuest[2]+"/"+showQuest[3]+"/"+
+		string showQuestText = string.Empty + showQuest[0]+"/"+showQuest[1]+"/"+showQuest[2]+"/"+showQuest[3]+"/"+
 			showQuest[4]+"/"+showQuest[5]+"/"+showQuest[6]+"/"+showQuest[7];
 		
 		
-		PlayerPrefs.SetString("showQuest",temp1);
+		PlayerPrefs.SetString("showQuest",showQuestText);
 
 
-		string temp2 = string.Empty + doneQuest[0]+"/"+doneQuest[1]+"/"+doneQuest[2]+"/"+doneQuest[3]+"/"+
+		string doneQuestText = string.Empty + doneQuest[0]+"/"+doneQuest[1]+"/"+doneQuest[2]+"/"+doneQuest[3]+"/"+
 			doneQuest[4]+"/"+doneQuest[5]+"/"+doneQuest[6]+"/"+doneQuest[7];
 		
-		PlayerPrefs.SetString("DoneQuest",temp2);
+		PlayerPrefs.SetString("DoneQuest",doneQuestText);
 	}
 	
 	public void LoadQuest()
@@ -133,7 +133,7 @@ public class QuestManager : QuestList {
 		}
 
 		Debug.Log("1");
-		bool Ori = false;
+		bool isDuplicate = false;
 		
 		for(int i=0; i<questSlot.Length; i++)
 		{
@@ -152,15 +152,15 @@ public class QuestManager : QuestList {
 					}
 					else
 					{
-						Ori = true;
+						isDuplicate = true;
 						break;
 					}
 				}
 				
-				Ori = false;
+				isDuplicate = false;
 			}
 			
-			if(Ori)
+			if(isDuplicate)
 			{
 				// Stepping i back redraws this slot until it differs from the others.
 				i--;
@@ -181,58 +181,58 @@ public class QuestManager : QuestList {
 
 		for(int i=0; i<questSlot.Length; i++)
 		{
-			int tempNum = System.Convert.ToInt32(showQuest[i]);
+			int questNumber = System.Convert.ToInt32(showQuest[i]);
 
-			questSlot[i].GetComponent<QuestSlot>().quest_Number = tempNum;
-			questSlot[i].GetComponent<QuestSlot>().quest_Name.key = questList[tempNum,1];
+			questSlot[i].GetComponent<QuestSlot>().quest_Number = questNumber;
+			questSlot[i].GetComponent<QuestSlot>().quest_Name.key = questList[questNumber,1];
 			questSlot[i].GetComponent<QuestSlot>().quest_Name.Localize();
 
-			string[] temp;
+			string[] rewardText;
 
 			// The position of the first '/' in the reward type decides how many reward parts there
 			// are. A type with no '/' returns -1 and takes the single-reward branch.
-			if(8 <questList[tempNum,5].IndexOf("/") )
+			if(8 <questList[questNumber,5].IndexOf("/") )
 			{
-				temp = new string[12];
-				string[] temp_str = questList[tempNum,5].Split('/');
-				string[] temp_int = questList[tempNum,6].Split('/');
-				temp[0] = temp_str[0];
-				temp[1] = " : ";
-				temp[2] = temp_int[0];
-				temp[3] = "\n";
-				temp[4] = temp_str[1];
-				temp[5] = " : ";
-				temp[6] = temp_int[1];
-				temp[7] = "\n";
-				temp[8] = temp_str[2];
-				temp[9] = " : ";
-				temp[10] = temp_int[2];		
+				rewardText = new string[12];
+				string[] rewardTypes = questList[questNumber,5].Split('/');
+				string[] rewardAmounts = questList[questNumber,6].Split('/');
+				rewardText[0] = rewardTypes[0];
+				rewardText[1] = " : ";
+				rewardText[2] = rewardAmounts[0];
+				rewardText[3] = "\n";
+				rewardText[4] = rewardTypes[1];
+				rewardText[5] = " : ";
+				rewardText[6] = rewardAmounts[1];
+				rewardText[7] = "\n";
+				rewardText[8] = rewardTypes[2];
+				rewardText[9] = " : ";
+				rewardText[10] = rewardAmounts[2];		
 			}
 
-			else if(2 <questList[tempNum,5].IndexOf("/") )
+			else if(2 <questList[questNumber,5].IndexOf("/") )
 			{
-				temp = new string[7];
-				string[] temp_str = questList[tempNum,5].Split('/');
-				string[] temp_int = questList[tempNum,6].Split('/');
-				temp[0] = temp_str[0];
-				temp[1] = " : ";
-				temp[2] = temp_int[0];
-				temp[3] = "\n";
-				temp[4] = temp_str[1];
-				temp[5] = " : ";
-				temp[6] = temp_int[1];
+				rewardText = new string[7];
+				string[] rewardTypes = questList[questNumber,5].Split('/');
+				string[] rewardAmounts = questList[questNumber,6].Split('/');
+				rewardText[0] = rewardTypes[0];
+				rewardText[1] = " : ";
+				rewardText[2] = rewardAmounts[0];
+				rewardText[3] = "\n";
+				rewardText[4] = rewardTypes[1];
+				rewardText[5] = " : ";
+				rewardText[6] = rewardAmounts[1];
 			}
 
 			else
 			{
-				temp = new string[3];
-				temp[0] = questList[tempNum,5];
-				temp[1] = " : ";
-				temp[2] = questList[tempNum,6];
+				rewardText = new string[3];
+				rewardText[0] = questList[questNumber,5];
+				rewardText[1] = " : ";
+				rewardText[2] = questList[questNumber,6];
 			}
 
 			// The list mixes localization keys with literal separators and amounts.
-			questSlot[i].GetComponent<QuestSlot>().quest_ComValue.LocalizeAddKeyList(temp);
+			questSlot[i].GetComponent<QuestSlot>().quest_ComValue.LocalizeAddKeyList(rewardText);
 			
 			if(doneQuest[i] == 1)
 			{
