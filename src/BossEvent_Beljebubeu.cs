@@ -158,18 +158,18 @@ public class BossEvent_Beljebubeu : MonoBehaviour {
     /// </summary>
     public void PageSelect()
     {
-        int value;
+        int page;
         while(true)
         {
-            value = Random.Range(0, 6);//6 pattern
-            if (lastPage != value)
+            page = Random.Range(0, 6);//6 pattern
+            if (lastPage != page)
             {
-                lastPage = value;
+                lastPage = page;
                 break;
             }
         }
-        Debug.Log("Page : " + value);
-        anim.SetInteger("Event", value);
+        Debug.Log("Page : " + page);
+        anim.SetInteger("Event", page);
     }
     public void WinEvent()
     {

@@ -100,16 +100,16 @@ public class BossEvent_Leviathan : MonoBehaviour {
 	public void MakeMagic (int i) {
 		Crysound (0);
 		GameObject magicBullet;      // 임시 오브젝트를 참조할 변수
-		bool temp;
+		bool magicFacingRight;
 		
 		// Only i == 1 sends true to Flip. Every other value sends false.
 		if (i == 1) {
-			temp = true;
+			magicFacingRight = true;
 		}else {
-			temp = false;
+			magicFacingRight = false;
 		}
 		magicBullet = Instantiate (magic, magicPoint.position, Quaternion.identity);
-		magicBullet.SendMessage ("Flip", temp, SendMessageOptions.DontRequireReceiver);	// 날아가는 방향을 정해준다.
+		magicBullet.SendMessage ("Flip", magicFacingRight, SendMessageOptions.DontRequireReceiver);	// 날아가는 방향을 정해준다.
 	}
 	
 	public void Flip () {
