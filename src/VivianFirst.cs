@@ -24,7 +24,7 @@ public class VivianFirst : MonoBehaviour {
 	/// <summary>
 	/// True until the first player contact, so the diamonds and story step are granted only once.
 	/// </summary>
-	bool toaking = true;
+	bool isTalking = true;
 	
 	// Use this for initialization
 	void Start () 
@@ -37,11 +37,11 @@ public class VivianFirst : MonoBehaviour {
 	
 	void OnTriggerEnter2D(Collider2D coll)
 	{
-		if(toaking)
+		if(isTalking)
 		{
 			if(coll.gameObject.tag == "Player")
 			{
-				toaking = false;
+				isTalking = false;
 				
 				PlayerManager.instance.dialogKey = dialogKey;
 				PlayerManager.instance.ButPress_Use();
