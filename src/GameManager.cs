@@ -59,8 +59,8 @@ public class GameManager : MonoBehaviour {
 	void LanguageSetup()
 	{
 		//Local Setup
-		string str = string.Concat(string.Empty,Application.systemLanguage);
-		if(str == "Korean")
+		string sysLang = string.Concat(string.Empty,Application.systemLanguage);
+		if(sysLang == "Korean")
 		{
 			local.currentLanguage = local.startingLanguage = "Korea";
 		}

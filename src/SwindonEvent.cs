@@ -31,13 +31,13 @@ public class SwindonEvent : MonoBehaviour {
 			}
 			// Compares the date part (MM/dd/yyyy) of the current time, written in the invariant
 			// culture, against that of the stored "GateTime" string.
-			string[] tempTime = System.DateTime.Now.ToString (System.Globalization.CultureInfo.InvariantCulture).Split (' ');
+			string[] time = System.DateTime.Now.ToString (System.Globalization.CultureInfo.InvariantCulture).Split (' ');
 			string[] gateTime = PlayerPrefs.GetString ("GateTime").Split (' ');
 			if(gateTime == null) {return;}
-			Debug.Log ("현재 날짜 : " + tempTime[0]);
+			Debug.Log ("현재 날짜 : " + time[0]);
 			Debug.Log ("저장된 날짜 : " + gateTime[0]);
 			//현재 날짜와 저장된 날짜가 같으면
-			if (tempTime [0] == gateTime [0]) {
+			if (time [0] == gateTime [0]) {
 				Destroy (gateLockLeviathan);
 				Destroy (gateLockSalisbury);
 				
