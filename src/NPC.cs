@@ -31,7 +31,7 @@ public class NPC : MonoBehaviour {
 		anim = GetComponent<Animator>();
 	}
 	
-	private bool turn = true;
+	private bool movingRight = true;
 	private bool facingRight = true;
 	
 	void FixedUpdate()
@@ -39,7 +39,7 @@ public class NPC : MonoBehaviour {
 		// Movement is paused while talking and permanently off when dontMove is set.
 		if(isTalking == false && dontMove == false)
 		{
-			if(turn)
+			if(movingRight)
 			{
 				transform.position += Vector3.right / speed * Time.deltaTime;
 			}
@@ -56,7 +56,7 @@ public class NPC : MonoBehaviour {
 		// TurnPoint colliders reverse the walking direction and mirror the sprite to match.
 		if(coll.gameObject.tag == "TurnPoint")
 		{
-			turn = !turn;
+			movingRight = !movingRight;
 			Flip();
 		}
 		
