@@ -7,7 +7,7 @@ using UnityEngine.UI;
 public class MainManager : MonoBehaviour
 {
     public static MainManager instance = null;
-    private int intro;
+    private int firstStart;
     Animator mainAni;
     [SerializeField]
     public UILocalize SystemTextLocalize;
@@ -89,7 +89,7 @@ public class MainManager : MonoBehaviour
 			try
 			{
                 // check first play game
-                intro=PlayerPrefs.GetInt("FirstStart");
+                firstStart=PlayerPrefs.GetInt("FirstStart");
             }
 			catch(System.Exception)
 			{
@@ -107,7 +107,7 @@ public class MainManager : MonoBehaviour
       
 		// With no earlier game a new game starts at once; otherwise the player is asked before the
 		// save is reset.
-		if(intro!=1)
+		if(firstStart!=1)
 		{
 			StartNewGame();
 		}
@@ -124,7 +124,7 @@ public class MainManager : MonoBehaviour
         but_LoadGame.SetActive(false);
 
         resetAskWindow.SetActive(false);
-		intro=0;
+		firstStart=0;
 		// Save data is reset before FirstStart is set, so it marks a player who has already begun.
 		SaveManager.instance.DataSetupFirst();
 		mainTouchAudio.Play();
@@ -154,7 +154,7 @@ public class MainManager : MonoBehaviour
 
 		// With no local start on record, the save is loaded through SaveManager; otherwise the
 		// last village is opened straight away.
-		if(intro!=1)
+		if(firstStart!=1)
 		{
 			SystemTextLocalize.key="Loading2";
 			SystemTextLocalize.Localize();
