@@ -145,7 +145,7 @@ public class BossEvent_Beljebubeu : MonoBehaviour {
     public void BossMagic()
     {
         bossMagic.transform.position = magicPoint.position;
-        magicObj = Instantiate(bossMagic, magicPoint.position, magicPoint.rotation);
+        magicObj = Instantiate(bossMagic, magicPoint.position, magicPoint.rotation) as GameObject;
         // Flip receives the inverse of facingRight, so the cutter travels opposite to the boss
         // flag.
         magicObj.SendMessage("Flip", !facingRight, SendMessageOptions.DontRequireReceiver);

@@ -108,7 +108,7 @@ public class BossEvent_Leviathan : MonoBehaviour {
 		}else {
 			magicFacingRight = false;
 		}
-		magicBullet = Instantiate (magic, magicPoint.position, Quaternion.identity);
+		magicBullet = Instantiate (magic, magicPoint.position, Quaternion.identity) as GameObject;
 		magicBullet.SendMessage ("Flip", magicFacingRight, SendMessageOptions.DontRequireReceiver);	// 날아가는 방향을 정해준다.
 	}
 	

@@ -21,7 +21,7 @@ public class CoinManager : MonoBehaviour {
 	}
 	void Start () {
 		coinList = new GameObject[1];
-		coinList[0] = Instantiate(coin, Vector3.zero, transform.rotation);
+		coinList[0] = Instantiate(coin, Vector3.zero, transform.rotation) as GameObject;
 		throwCoin = new Vector2(0f,200f);
 	}
 	
@@ -45,7 +45,7 @@ public class CoinManager : MonoBehaviour {
 		{
 			backUp[i] = coinList[i];
 		}
-		backUp[backUp.Length - 1] = Instantiate(coin, Vector3.zero, transform.rotation);
+		backUp[backUp.Length - 1] = Instantiate(coin, Vector3.zero, transform.rotation) as GameObject;
 		backUp[backUp.Length - 1].GetComponent<Coin>().CoinOn();
 		coinList = backUp;
 		

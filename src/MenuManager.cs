@@ -711,7 +711,7 @@ public class MenuManager : MonoBehaviour
             Debug.Log("ps.itemStorage.Length : " + ps.itemStorage.Length);
             Debug.Log("i : " + i);
             // 인벤토리 슬롯을 생성경
-            slotList[i] = Instantiate(slotFrefab, transform.position, transform.rotation);
+            slotList[i] = Instantiate(slotFrefab, transform.position, transform.rotation) as GameObject;
             slotList[i].transform.parent = slotParent.transform;
 
             // 인벤토리에서 생성된 슬롯의 아이템 정보를 가져옵니다
@@ -1281,7 +1281,7 @@ public class MenuManager : MonoBehaviour
 
         foreach (adItem app in csCrossShock.instance.AdList)
         {
-            GameObject slot = Instantiate(crossSlot, Vector3.zero, Quaternion.identity);
+            GameObject slot = Instantiate(crossSlot, Vector3.zero, Quaternion.identity) as GameObject;
 
             slot.transform.parent = crossShock_Contant.transform;
 

@@ -791,7 +791,7 @@ public class ShopManager : MonoBehaviour {
             case "ToolShop":
                 itemViewList = new GameObject[sellItemList_ToolShop.Length]; // 아이템 뷰 리스트 갯수 정해줌
                 for (int i = 0; i < itemViewList.Length; i++) {
-                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
+                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
                     itemViewList[i].transform.parent = itemView.transform;
                     // Each slot is named after its list index. For the sell and upgrade lists this
                     // is the storage index, so a clicked slot can map straight back to
@@ -806,7 +806,7 @@ public class ShopManager : MonoBehaviour {
             case "ItemShop":
                 itemViewList = new GameObject[sellItemList_ItemShop.Length]; // 아이템 뷰 리스트 갯수 정해줌
                 for (int i = 0; i < itemViewList.Length; i++) {
-                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
+                    itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
                     itemViewList[i].transform.parent = itemView.transform;
                     itemViewList[i].name = "" + i;
                     var itemSlot = itemViewList[i].GetComponentInChildren<ItemSlot>();
@@ -843,7 +843,7 @@ public class ShopManager : MonoBehaviour {
             // Event items and equipped items are left out of the sell list.
             if (PlayerStats.instance.itemStorage[i].Category != "Event" && PlayerStats.instance.itemStorage[i].IsUse == false) {
                 Debug.Log("Show sell list");
-                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
+                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
                 itemViewList[i].transform.parent = itemView.transform;
                 itemViewList[i].name = "" + i;
                 var itemSlot = itemViewList[i].GetComponentInChildren<ItemSlot>();
@@ -867,7 +867,7 @@ public class ShopManager : MonoBehaviour {
         for (int i = 0; i < PlayerStats.instance.itemStorage.Length; i++) {
             // Only weapons, armor and shields can be upgraded; equipped items are listed too.
             if (PlayerStats.instance.itemStorage[i].Category == "Weapon" || PlayerStats.instance.itemStorage[i].Category == "Armor" || PlayerStats.instance.itemStorage[i].Category == "Shield") {
-                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation); // 프리팹을 생성
+                itemViewList[i] = Instantiate(slotPrefab, transform.position, transform.rotation) as GameObject; // 프리팹을 생성
                 itemViewList[i].transform.parent = itemView.transform;
                 itemViewList[i].name = "" + i;
                 var itemSlot = itemViewList[i].GetComponentInChildren<ItemSlot>();
